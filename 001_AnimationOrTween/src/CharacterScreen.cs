@@ -53,14 +53,14 @@ public class CharacterScreen : MonoBehaviour {
       CharacterCard card = (CharacterCard)this.characterCardController.HoveredCard;
       ManagerBase<FightManager>.GetInstance().player.LoadBody(card.AvatarType);
       ManagerBase<FightManager>.GetInstance().player.LoadHead(card.AvatarType);
-      if (card.State == BaseCard.States.Locked) {
+      if (card.State == BaseCard.UIState.Locked) {
         ManagerBase<FightManager>.GetInstance().player.SilhouetteCharacter(true);
         ManagerBase<FightManager>.GetInstance().player.LoadAccessory(AccessoryInfo.AccessoryType.None);
       } else {
         ManagerBase<FightManager>.GetInstance().player.SilhouetteCharacter(false);
         // Assumes the accessory controller already has a hovered card; a null here throws.
         AccessoryCard accessoryCard = (AccessoryCard)this.accessoryCardController.HoveredCard;
-        if (accessoryCard.State != BaseCard.States.Locked) {
+        if (accessoryCard.State != BaseCard.UIState.Locked) {
           ManagerBase<FightManager>.GetInstance().player.LoadAccessory(accessoryCard.AccessoryType);
         }
       }
@@ -72,7 +72,7 @@ public class CharacterScreen : MonoBehaviour {
     accessoryCardController.onHoveredCardChanged = delegate(int newIndex) {
       AccessoryCard card = (AccessoryCard)this.accessoryCardController.HoveredCard;
       // Accessories go on only when both it and the hovered character are unlocked.
-      if (card.State != BaseCard.States.Locked && this.characterCardController.HoveredCard.State != BaseCard.States.Locked) {
+      if (card.State != BaseCard.UIState.Locked && this.characterCardController.HoveredCard.State != BaseCard.UIState.Locked) {
         ManagerBase<FightManager>.GetInstance().player.LoadAccessory(card.AccessoryType);
       }
 

@@ -298,7 +298,7 @@ public class FightGameMode : MonoBehaviour {
 					nextFreeNinja = NINJA_0;
 				refreshNextNinja = false;
 			}
-			if(this.ninjas[nextFreeNinja].currentNinjaState() == NinjaEnemy.eNinjaState.Idle)
+			if(this.ninjas[nextFreeNinja].currentNinjaState() == NinjaEnemy.eNinjaState.Wait)
 			{
 				this.ninjas[nextFreeNinja].moveToState(NinjaEnemy.eNinjaState.Spawning);
 				this.ninjas[nextFreeNinja].GuessedLetters = 0;
@@ -330,8 +330,8 @@ public class FightGameMode : MonoBehaviour {
 	{
 		// Lets enemies finish leaving, then shows the leave button only after every pickup has
 		// been collected.
-		if( this.ninjas[0].currentNinjaState() != NinjaEnemy.eNinjaState.Idle ||
-			this.ninjas[1].currentNinjaState() != NinjaEnemy.eNinjaState.Idle )
+		if( this.ninjas[0].currentNinjaState() != NinjaEnemy.eNinjaState.Wait ||
+			this.ninjas[1].currentNinjaState() != NinjaEnemy.eNinjaState.Wait )
 		{
 			UpdateNinjas();
 		}
@@ -345,8 +345,8 @@ public class FightGameMode : MonoBehaviour {
 
 	void UpdateLose()
 	{
-		if( this.ninjas[0].currentNinjaState() != NinjaEnemy.eNinjaState.Idle ||
-		    this.ninjas[1].currentNinjaState() != NinjaEnemy.eNinjaState.Idle )
+		if( this.ninjas[0].currentNinjaState() != NinjaEnemy.eNinjaState.Wait ||
+		    this.ninjas[1].currentNinjaState() != NinjaEnemy.eNinjaState.Wait )
 		{
 			UpdateNinjas();
 		}

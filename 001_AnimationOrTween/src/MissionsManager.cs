@@ -271,7 +271,7 @@ public class MissionsManager : MonoBehaviour
         {
             CharacterButton cb = characterManager.characterListButtons[i].GetComponent<CharacterButton>();
             // The excluded character types and the none entry are never counted toward purchases.
-            if (cb.IsPurchased && cb.CharType != CharacterManager.CharacterType.KFuMale01 && cb.CharType != CharacterManager.CharacterType.KFuFemale01 && cb.CharType != CharacterManager.CharacterType.none)
+            if (cb.IsPurchased && cb.CharType != CharacterManager.CharacterType.KFuMale01 && cb.CharType != CharacterManager.CharacterType.KFuFemale01 && cb.CharType != CharacterManager.CharacterType.None)
             {
                 count += 1;
             }
@@ -289,7 +289,7 @@ public class MissionsManager : MonoBehaviour
         for (int i = 0; i < characterManager.accessoryListButtons.Count; i++)
         {
             AccessoryButton cb = characterManager.accessoryListButtons[i].GetComponent<AccessoryButton>();
-            if (cb.IsPurchased && cb.CharAccType != CharacterManager.AcccessoryType.none)
+            if (cb.IsPurchased && cb.CharAccType != CharacterManager.AcccessoryType.None)
             {
                 count += 1;
             }
@@ -307,7 +307,7 @@ public class MissionsManager : MonoBehaviour
         for (int i = 0; i < upgradesManager.upgradeButtons.Count; i++)
         {
             UpgradeButton cb = upgradesManager.upgradeButtons[i].GetComponent<UpgradeButton>();
-            if (cb.IsPurchased && cb.UpgradeType != UpgradesManager.UpgradeType.none)
+            if (cb.IsPurchased && cb.UpgradeType != UpgradesManager.Upgrade.None)
             {
                 count += 1;
             }
@@ -327,7 +327,7 @@ public class MissionsManager : MonoBehaviour
         for (int i = 0; i < characterManager.characterListButtons.Count; i++)
         {
             CharacterButton cb = characterManager.characterListButtons[i].GetComponent<CharacterButton>();
-            if (cb.CharType != CharacterManager.CharacterType.KFuMale01 && cb.CharType != CharacterManager.CharacterType.KFuFemale01 && cb.CharType != CharacterManager.CharacterType.none)
+            if (cb.CharType != CharacterManager.CharacterType.KFuMale01 && cb.CharType != CharacterManager.CharacterType.KFuFemale01 && cb.CharType != CharacterManager.CharacterType.None)
             {
                 count += 1;
             }
@@ -345,7 +345,7 @@ public class MissionsManager : MonoBehaviour
         for (int i = 0; i < characterManager.accessoryListButtons.Count; i++)
         {
             AccessoryButton cb = characterManager.accessoryListButtons[i].GetComponent<AccessoryButton>();
-            if (cb.CharAccType != CharacterManager.AcccessoryType.none)
+            if (cb.CharAccType != CharacterManager.AcccessoryType.None)
             {
                 count += 1;
             }
@@ -363,7 +363,7 @@ public class MissionsManager : MonoBehaviour
         for (int i = 0; i < upgradesManager.upgradeButtons.Count; i++)
         {
             UpgradeButton cb = upgradesManager.upgradeButtons[i].GetComponent<UpgradeButton>();
-            if (cb.UpgradeType != UpgradesManager.UpgradeType.none)
+            if (cb.UpgradeType != UpgradesManager.Upgrade.None)
             {
                 count += 1;
             }
@@ -846,7 +846,7 @@ public class MissionsManager : MonoBehaviour
                     for (int i = 0; i < upgradesManager.upgradeButtons.Count; i++)
                     {
                         UpgradeButton c = upgradesManager.upgradeButtons[i].GetComponent<UpgradeButton>();
-                        if (c.IsPurchased == true && c.UpgradeType != UpgradesManager.UpgradeType.none)
+                        if (c.IsPurchased == true && c.UpgradeType != UpgradesManager.Upgrade.None)
                         {
                             count += 1;
                         }

@@ -23,7 +23,7 @@ public class NinjaEnemy
 
 	private string word = string.Empty;
 	private CharacterScript actor = null;
-	private FightManager.Characters eChar = FightManager.Characters.C_GOOD;
+	private FightManager.Characters eChar = FightManager.Characters.C_NumOfActors;
 	private Text wordLabel = null;
 	private int guessedLetters = 0;
 	private bool mistake = false;

@@ -6,7 +6,7 @@ public class SimpleWordManager
 {
     public enum KeyboardButtons
     {
-        letterKey,
+        LetterKey,
         SpaceKey
 
     };
