@@ -186,7 +186,7 @@ public class LevelManager : MonoBehaviour {
 
         // The panel, save and analytics calls below all see the new level.
         CurrLevel += 1;
-        levelPanel.UpdateLevelText (CurrLevel, rewardCoin.ToString(), upgradeManager.GetUpgradeName(rewardPowerUp),
+        levelPanel.UpdateLevelText (CurrLevel, rewardCoin.ToString(), GetUpgradeName(rewardPowerUp),
             characterManager.GetCharacterName(unlockChar1), characterManager.GetCharacterName(unlockChar2), 
             characterManager.GetAccessoryName(unlockAccs1), characterManager.GetAccessoryName(unlockAccs2),
             arenaManager.GetArenaName(unlockArena), message);
