@@ -164,7 +164,7 @@ public class AccessoryPlacement : MonoBehaviour {
 
 
             //Create data referance
-            AccessoryDataInfo newData = new AccessoryDataInfo(currentCharType, currentAccType, tempScale, tempPosition, tempRotation, tempHierarchyLocation);
+            AccessoryDataInfo newData = new AccessoryDataInfo(currentCharType, currentAccType, tempPosition, tempRotation, tempScale, tempHierarchyLocation);
             // Rows go to the list of their character in file order. A character that is not in
             // this chain is logged and its row is dropped, so GetAccessoryInfo can never return
             // it.
