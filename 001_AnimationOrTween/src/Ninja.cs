@@ -566,7 +566,7 @@ public class Ninja : MonoBehaviour
         ninjaHead.transform.localScale = new Vector3(1, 1, -1);
 
         // assigning new head animator
-        headAnimator = ninjaBody.GetComponent<Animator>();
+        headAnimator = ninjaHead.GetComponent<Animator>();
 
         // attaching head to neck of new instantiated body of ninja
         if (ninjaBody != null && ninjaHead != null)

@@ -84,7 +84,7 @@ public class TrapManager : MonoBehaviour
         {
             currNinja = ninjaRight;
         }
-        GameObject gameObj = ninja.GetComponent<GameObject>();
+        GameObject gameObj = ninja.gameObject;
 
         if (_currTrapSpawning == TrapType.FlowerPot)
         {
