@@ -15,9 +15,6 @@ namespace UnityEngine
         public int height { get; set; } = 1;
     }
     public class Texture2D : Texture { }
-    public class Mesh : Object { }
-    public class RuntimeAnimatorController : Object { }
-    public class AnimationClip : Object { }
 
     public class Shader : Object
     {
@@ -43,7 +40,6 @@ namespace UnityEngine
         public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
         public string text { get; private set; } = "";
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
 
     public static class Resources

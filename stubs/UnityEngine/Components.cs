@@ -20,7 +20,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1;
         /// <summary>The triggers set, in order: what the controller would play.</summary>
         public List<string> Triggers { get; } = new List<string>();
@@ -28,9 +27,7 @@ namespace UnityEngine
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? (float)v : 0f; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetTrigger(string name) { Triggers.Add(name); }
-        public void ResetTrigger(string name) { Triggers.Remove(name); }
         public void Play(string state) { Triggers.Add(state); }
         public int layerCount { get { return 1; } }
         public void SetLayerWeight(int layer, float weight) { }
@@ -40,24 +37,18 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        readonly HashSet<string> clips = new HashSet<string>();
         /// <summary>The clips played, in order.</summary>
         public List<string> Played { get; } = new List<string>();
-        public AnimationClip clip { get; set; }
         public bool isPlaying { get { return false; } }
         public bool Play() { return true; }
         public bool Play(string name) { Played.Add(name); return true; }
-        public void CrossFade(string name) { Played.Add(name); }
         public void Stop() { }
-        public void AddClip(AnimationClip clip, string name) { clips.Add(name); }
-        public AnimationState this[string name] { get { return new AnimationState { name = name }; } }
+        public AnimationState this[string name] { get { return new AnimationState(); } }
     }
 
     public class AnimationState
     {
-        public string name;
         public float speed = 1, time, length = 1;
-        public bool enabled;
     }
 
     public class AudioSource : Behaviour
@@ -65,9 +56,6 @@ namespace UnityEngine
         float playEnd = -1;
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1;
-        public float pitch { get; set; } = 1;
-        public bool mute { get; set; }
         /// <summary>The last clip heard, played or as a one-shot.</summary>
         public AudioClip lastPlayed { get; private set; }
         public bool isPlaying { get { return playEnd >= 0 && (loop || Time.time < playEnd); } }
@@ -82,7 +70,6 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public bool isStopped { get { return !isPlaying; } }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void Clear() { }
@@ -94,14 +81,12 @@ namespace UnityEngine
         Material[] mats = { new Material() };
         public bool enabled { get; set; } = true;
         public Material material { get { return mats[0]; } set { mats[0] = value; } }
-        public Material sharedMaterial { get { return mats[0]; } set { mats[0] = value; } }
         public Material[] materials { get { return mats; } set { mats = value; } }
-        public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
     }
 
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
+    public class SkinnedMeshRenderer : Renderer { }
 
     public class Camera : Behaviour
     {
@@ -111,9 +96,7 @@ namespace UnityEngine
         public float pixelHeight { get { return Screen.height; } }
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public float fieldOfView { get; set; } = 60;
-        public float orthographicSize { get; set; } = 5;
         public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
     }
 
     public class Light : Behaviour
@@ -122,7 +105,6 @@ namespace UnityEngine
         public float intensity { get; set; } = 1;
     }
 
-    public class Collider : Component { public bool enabled { get; set; } = true; }
     public class Collision { public GameObject gameObject { get; internal set; } }
 
     public class Rigidbody : Component
@@ -130,9 +112,7 @@ namespace UnityEngine
         bool sleeping;
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) { velocity = Vector3.up * upwards; sleeping = false; }
+        public void AddExplosionForce(float force, Vector3 position, float radius, float upwards) { velocity = new Vector3(0, upwards, 0); sleeping = false; }
         public void Sleep() { sleeping = true; velocity = Vector3.zero; }
         public bool IsSleeping() { return sleeping; }
     }

@@ -40,7 +40,6 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed).ToList(); }
         internal static void Pending(AsyncOperation op) { asyncLoads.Add(op); }
-        internal static bool SceneExists(string name) { return scenes.ContainsKey(name); }
 
         internal static void LoadScene(string name)
         {

@@ -24,7 +24,6 @@ namespace UnityEngine
     }
 
     public enum SystemLanguage { English, French, German, Spanish, Italian, Unknown }
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
     public static class Application
@@ -33,7 +32,6 @@ namespace UnityEngine
         public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ninja-game");
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static event Action<string, string, LogType> logMessageReceived;
         public static void OpenURL(string url) { Debug.Log("Application :: OpenURL " + url); }
         internal static void Logged(string text, LogType type) { logMessageReceived?.Invoke(text, "", type); }
@@ -82,7 +80,6 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
         public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
         public static void Save()
         {
@@ -128,7 +125,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public readonly Type m_Type0; public RequireComponent(Type type) { m_Type0 = type; } }
