@@ -79,7 +79,8 @@ namespace UnityEngine
         /// <summary>
         /// A prefab file is a blank placeholder in text: each line a child path (empty path: the root), a colon,
         /// and the names of the components on it, e.g. "Root/Neck: Animator". '#' starts a comment.
-        /// An optional "active=false" after the components makes that object start inactive.
+        /// An optional "active=false" after the components makes that object start inactive; "field=value" sets
+        /// a serialized field of a component on it (an enum by name, a number), as the prefab's inspector would.
         /// </summary>
         static GameObject Prefab(string path, string[] lines)
         {
@@ -98,6 +99,7 @@ namespace UnityEngine
                     foreach (string word in parts.Length > 1 ? parts[1].Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
                     {
                         if (word == "active=false") { t.gameObject.active = false; continue; }
+                        if (word.Contains('=')) { SetField(t.gameObject, word.Split('=')); continue; }
                         Type type = FindType(word) ?? throw new InvalidDataException(path + ".prefab: no component type " + word);
                         if (t.gameObject.GetComponent(type) == null) t.gameObject.AddComponent(type);
                     }
@@ -106,6 +108,19 @@ namespace UnityEngine
                 return root;
             }
             finally { Engine.buildingAsset = false; }
+        }
+
+        static void SetField(GameObject go, string[] pair)
+        {
+            foreach (Component c in go.components)
+                for (Type t = c.GetType(); t != null; t = t.BaseType)
+                {
+                    System.Reflection.FieldInfo f = t.GetField(pair[0], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                    if (f == null) continue;
+                    f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, pair[1]) : Convert.ChangeType(pair[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    return;
+                }
+            throw new InvalidDataException(go.name + ": no field " + pair[0]);
         }
 
         static Transform Child(Transform parent, string name)

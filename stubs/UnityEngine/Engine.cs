@@ -322,7 +322,7 @@ namespace UnityEngine
             map[source] = go;
             foreach (Component c in source.components)
             {
-                Component n = c is Transform ? go.transform : go.Add(c.GetType());
+                Component n = c == source.transform ? go.transform : go.Add(c.GetType());
                 map[c] = n;
                 made.Add((c, n));
             }
@@ -382,7 +382,9 @@ namespace UnityEngine
             throw new MissingFieldException(target.GetType().Name, field);
         }
 
-        /// <summary>Gives every serialized field left empty what Unity's scene or prefab file would give it.</summary>
+        /// <summary>Gives every serialized field left empty what Unity's scene or prefab file would give it: an object
+        /// below it named after the field where the scene or prefab holds one, else the scene's single object of
+        /// that game type (the managers), else a new child (widgets, engine components).</summary>
         internal static void Fill(List<Component> components, bool asset)
         {
             for (int i = 0; i < components.Count; i++)
@@ -410,14 +412,16 @@ namespace UnityEngine
         static Object Resolve(Type type, Component owner, string name, List<Component> made, bool asset)
         {
             if (type.IsAbstract && type != typeof(Object)) return null;
-            if (type == typeof(GameObject)) return Child(owner, name).gameObject;
-            if (type == typeof(Transform)) return Child(owner, name);
+            Transform named = owner.transform.Hierarchy().Skip(1).FirstOrDefault(t => t.name == name);
+            if (type == typeof(GameObject)) return (named ?? Child(owner, name)).gameObject;
+            if (type == typeof(Transform)) return named ?? Child(owner, name);
             if (typeof(Component).IsAssignableFrom(type))
             {
+                if (named != null && named.gameObject.GetComponent(type) != null) return named.gameObject.GetComponent(type);
                 IEnumerable<Component> scope = asset ? owner.transform.root.Hierarchy().SelectMany(t => t.gameObject.components)
                     : Live().Where(g => !g.isAsset).SelectMany(g => g.components);
                 List<Component> found = scope.Where(k => !k.destroyed && type.IsInstanceOfType(k)).Take(2).ToList();
-                if (found.Count == 1) return found[0];
+                if (found.Count == 1 && !IsEngine(type)) return found[0];
                 if (asset && !IsEngine(type)) return null;
                 Component made1 = Child(owner, name).gameObject.AddComponent(type);
                 made.Add(made1);

@@ -50,6 +50,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type) { return Engine.Live().SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType); }
+        public static T[] FindObjectsOfType<T>() where T : Object { return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray(); }
     }
 
     public sealed class GameObject : Object

@@ -1,0 +1,102 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Unity's part for the game's scripts: builds the scenes, runs frames at a fixed step and passes on keys and
+/// clicks read as commands from standard input. The game's own log is written as it runs.
+/// Usage: Host [--data folder] [--seed n]: the saved game and settings are kept in that folder (or NINJA_DATA);
+/// a seed makes the words and the ninjas' choices repeat from run to run.
+/// </summary>
+public static class Program
+{
+    public const float Step = 1f / 30f;
+
+    public static int Main(string[] args)
+    {
+        int data = Array.IndexOf(args, "--data");
+        string folder = data >= 0 && data + 1 < args.Length ? args[data + 1] : Environment.GetEnvironmentVariable("NINJA_DATA");
+        if (!string.IsNullOrEmpty(folder)) Application.persistentDataPath = folder;
+        int seed = Array.IndexOf(args, "--seed");
+        if (seed >= 0 && seed + 1 < args.Length) UnityEngine.Random.InitState(int.Parse(args[seed + 1]));
+        Scenes.Register();
+        SceneManager.LoadScene("gameStart");
+        Frames(1);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            try { if (!Run(line)) break; }
+            catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e)); }
+        }
+        Engine.ApplicationQuit();
+        return 0;
+    }
+
+    /// <summary>Runs one command; false when it asks to quit.</summary>
+    public static bool Run(string line)
+    {
+        string[] words = line.Split(' ', 2);
+        string rest = words.Length > 1 ? words[1] : "";
+        switch (words[0])
+        {
+            case "type":
+                // one key a frame, as a player types
+                foreach (char c in rest) { Input.inputString = c.ToString(); Frames(1); }
+                break;
+            case "press":
+                Press(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                Frames(1);
+                break;
+            case "frames": Frames(int.Parse(rest)); break;
+            case "seconds": Frames((int)Math.Ceiling(float.Parse(rest, CultureInfo.InvariantCulture) / Step)); break;
+            case "show": Show(); break;
+            case "quit": return false;
+            default: Console.WriteLine("commands: type <text>, press <Component|Object>[.n].<method> [args], frames <n>, seconds <s>, show, quit"); break;
+        }
+        return true;
+    }
+
+    public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(Step); }
+
+    /// <summary>What a click on a button wired to that handler does: "NinjasUI.fightButtonPressed",
+    /// "Key_a.ProcessInput" (an object by name), "SelectedWordListButton.2.WordListSelected" (the third one).</summary>
+    static void Press(string[] words)
+    {
+        string[] target = words[0].Split('.');
+        string method = target[target.Length - 1];
+        int index = target.Length > 2 ? int.Parse(target[1]) : 0;
+        GameObject named = GameObject.Find(target[0]);
+        MonoBehaviour[] candidates = named != null ? named.GetComponents<MonoBehaviour>()
+            : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Name == target[0]).ToArray();
+        MonoBehaviour[] withMethod = candidates.Where(m => m.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(mi => mi.Name == method)).ToArray();
+        if (index >= withMethod.Length) throw new ArgumentException("nothing active answers " + words[0]);
+        object result = Engine.Invoke(withMethod[index], method, words.Skip(1).Cast<object>().ToArray());
+        if (result is System.Collections.IEnumerator routine) withMethod[index].StartCoroutine(routine);
+    }
+
+    /// <summary>The scene, the active panels and their texts, and the player's progress.</summary>
+    static void Show()
+    {
+        Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+        GameObject canvas = GameObject.Find("NinjasUICanvas");
+        if (canvas == null) return;
+        Console.WriteLine("panels: " + string.Join(", ", canvas.GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("Panel")).Select(t => t.name)));
+        foreach (Text text in canvas.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.name != "Label")) Console.WriteLine("  " + text.name + ": " + text.text);
+        Console.WriteLine("keyboard " + (GameObject.Find("KeyboardLandscape") != null ? "shown" : "hidden"));
+        GameObject pickups = GameObject.Find("PickupAndCoinManagers"), progress = GameObject.Find("ProgressionManagers");
+        Console.WriteLine("coins " + pickups.GetComponent<CoinsManager>().PlayerCoins + ", xp " + pickups.GetComponent<XpManager>().PlayerXPs
+            + ", level " + progress.GetComponent<LevelManager>().CurrLevel + ", stars " + pickups.GetComponent<NinjaStarManager>().PlayerNinjaStars);
+        GameObject game = GameObject.Find("GameManager");
+        string[] ninjas = { "NinjaLeft", "NinjaRight" };
+        Console.WriteLine("round " + game.GetComponent<GameLoop>().roundNumber + ": " + game.GetComponent<GameLoop>().getCurrGameState + string.Concat(ninjas.Select((n, i) =>
+            ", " + n + " '" + System.Text.RegularExpressions.Regex.Replace(game.transform.Find("ninjaWordLabels" + i).GetComponent<Text>().text, "<[^>]*>", "") + "'"
+            + (GameObject.Find(n).transform.Find("NinjaSelectedLabel").gameObject.activeSelf ? " (target)" : ""))));
+    }
+}

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// What Unity's scene files hold for the game: each scene's objects, their components, the references the
+/// engine cannot guess (several objects of one type, prefabs, the main camera) and the lengths of arrays.
+/// A child named after a field is what that field points at; the engine stand-in fills everything else.
+/// </summary>
+public static class Scenes
+{
+    public static void Register()
+    {
+        Engine.RegisterScene("gameStart", () =>
+        {
+            // a shipped build: the trial check is in force
+            Engine.Set(Obj("SelneTraManager", typeof(SelneTraManager)).GetComponent<SelneTraManager>(), "isTest", false);
+            SceneManagement();
+        });
+        foreach (string name in new[] { "loadScene", "loadScene_French" }) Engine.RegisterScene(name, SceneManagement);
+        foreach (string name in new[] { "fightScene", "fightScene_French" }) Engine.RegisterScene(name, FightScene);
+    }
+
+    static void SceneManagement()
+    {
+        Obj("SceneManagement/loadingScreen/BlackScreenAnim", typeof(Animator));
+        Obj("SceneManagement/loadingScreen", typeof(LoadingScreen));
+        Obj("SceneManagement", typeof(SelectedLanguage), typeof(NinjaSceneManagement));
+    }
+
+    static void FightScene()
+    {
+        SceneManagement();
+        Obj("AudioManager", typeof(AudioSource), typeof(AudioManager), typeof(MusicManager));
+        GameObject camera = Obj("Main Camera", typeof(Camera), typeof(Animator));
+        Obj("Directional light", typeof(Light));
+
+        // the canvas: DialogueUI wakes first, its lists are read by every manager
+        GameObject canvas = Obj("NinjasUICanvas", typeof(DialogueUI));
+        foreach (string panel in new[] { "TutorialSidePanel", "confirmationPanel", "MissionsPanel", "DojoPanel/DojoUIPanel" }) Obj("NinjasUICanvas/" + panel, typeof(Animator));
+        Obj("NinjasUICanvas/TutorialNextButton", typeof(Button));
+        // the round's panel holds the word-list choice (hidden until Fight), the end screen and its titles
+        Obj("NinjasUICanvas/NinjaGamePanel/SelectWordListPanel").SetActive(false);
+        Obj("NinjasUICanvas/NinjaGamePanel/EndGamePanel/WinTitle");
+        Obj("NinjasUICanvas/NinjaGamePanel/EndGamePanel/LoseTitle");
+        Obj("NinjasUICanvas/NinjaGamePanel/EndGamePanel", typeof(Animator), typeof(GameOverPanel));
+        Obj("NinjasUICanvas/NinjaGamePanel/rewardsPanel", typeof(RewardsPanel));
+        Obj("NinjasUICanvas/NinjaGamePanel/timeUpPanel/timesup", typeof(Animator), typeof(TimesUp));
+        Obj("NinjasUICanvas/NinjaGamePanel/timeUpPanel", typeof(TimeUpPanel));
+        foreach (string button in new[] { "GiveUpButton", "UseNinjaStarButton", "SwitchNinjaButton", "keyboardButton" }) Obj("NinjasUICanvas/NinjaGamePanel/" + button, typeof(Button));
+        Obj("NinjasUICanvas/levelPanel", typeof(Animator), typeof(LevelPanel));
+        // the dojo's panels, each shown by its button
+        foreach (string tab in new[] { "LevelTab", "RankingTab", "BestsTab", "CurrencyTab", "WordsTab", "DojoTab" }) Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel/" + tab);
+        Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel", typeof(ProfileTabs));
+        foreach (string panel in new[] { "DojoMainMenuPanel", "DojoWordListsPanel", "DojoGetNinjaStarsPanel", "DojoCharacterPanel", "DojoArenaPanel", "DojoUpgradesPanel", "PurchasePanel" }) Obj("NinjasUICanvas/DojoPanel/" + panel);
+        Obj("NinjasUICanvas/DojoPanel/PurchasePanel", typeof(PurchaseSelection));
+        GameObject[] missionContents = new GameObject[4];
+        string[] missionLists = { "Battle", "Dojo", "Other", "Comp" };
+        for (int i = 0; i < 4; i++) missionContents[i] = Obj("NinjasUICanvas/mission" + missionLists[i] + "Content", typeof(RectTransform));
+        NinjasUI ui = (NinjasUI)Obj("NinjasUICanvas", typeof(NinjasUI)).GetComponent<NinjasUI>();
+        Engine.Set(ui, "mainCamera", camera);
+        GUIWrangler hud = Obj("NinjasUICanvas", typeof(GUIWrangler)).GetComponent<GUIWrangler>();
+        Engine.Set(hud, "heartImagesThree", new Sprite[4]);
+        Engine.Set(hud, "heartImagesFive", new Sprite[6]);
+        Keyboard();
+
+        GameObject dojo = Obj("DojoManagers", typeof(ArenaManager), typeof(UpgradesManager), typeof(WordListsManager), typeof(CharacterManager), typeof(ArenaSettingManager));
+        foreach (string content in new[] { "upgradeListContent", "dojoWordListsContent", "selectWordListsContent", "characterListContent", "accessoryListContent", "arenaListsContent" })
+            Obj("DojoManagers/" + content, typeof(RectTransform));
+        Prefab(dojo.GetComponent<UpgradesManager>(), "upgradeButtonPrefab", "UpgradeButton");
+        Prefab(dojo.GetComponent<WordListsManager>(), "dojoWordListButtonPrefab", "WordListButton");
+        Prefab(dojo.GetComponent<WordListsManager>(), "selectWordListButtonPrefab", "SelectedWordListButton");
+        Prefab(dojo.GetComponent<CharacterManager>(), "characterButtonPrefab", "CharacterButton");
+        Prefab(dojo.GetComponent<CharacterManager>(), "accessoryButtonPrefab", "AccessoryButton");
+        Prefab(dojo.GetComponent<ArenaSettingManager>(), "arenaButtonPrefab", "ArenaButton");
+
+        GameObject pickups = Obj("PickupAndCoinManagers", typeof(CoinsManager), typeof(PickupsManager), typeof(XpManager), typeof(NinjaStarManager));
+        Engine.Set(Obj("PickupAndCoinManagers/xpPickup", typeof(Animator), typeof(ParticleEnabler), typeof(Pickup)).GetComponent<Pickup>(), "currType", PickupsManager.PickupType.XP);
+        Obj("PickupAndCoinManagers/dojoGetStarsContent", typeof(RectTransform));
+        for (int i = 1; i <= 5; i++) Prefab(pickups.GetComponent<PickupsManager>(), "CoinPrefab" + i, "Coin" + i);
+        Prefab(pickups.GetComponent<NinjaStarManager>(), "getStarsButtonPrefab", "NinjaStarButton");
+
+        MissionsManager missions = Obj("ProgressionManagers", typeof(MissionsManager), typeof(LevelManager)).GetComponent<MissionsManager>();
+        for (int i = 0; i < 4; i++) Engine.Set(missions, "item" + missionLists[i] + "Holder", missionContents[i]);
+        Engine.Set(missions, "itemAchHolder", missionContents[3]);
+        Prefab(missions, "missionItemPrefab", "MissionItem");
+        Prefab(missions, "itemAchPrefab", "AchievementItem");
+
+        Obj("Player", typeof(AudioSource), typeof(AccessoryPlacement), typeof(Character), typeof(CharacterMove), typeof(Player));
+        // the player stands in the middle; a ninja falls in at its side, sneaks in and is thrown back out
+        Ninja[] ninjas = { Ninja("NinjaLeft", global::Ninja.NinjaPosition.Left, -1), Ninja("NinjaRight", global::Ninja.NinjaPosition.Right, 1) };
+
+        GameObject game = Obj("GameManager", typeof(GameLoop), typeof(TrapManager), typeof(NinjasUnityAnalyticsManager));
+        Engine.Set(game.GetComponent<GameLoop>(), "ninjas", ninjas);
+        Engine.Set(game.GetComponent<GameLoop>(), "ninjaWordLabels", new Text[2]);
+        Engine.Set(game.GetComponent<GameLoop>(), "ninjaSpawns", new[] { Obj("GameManager/ninjaSpawns0").transform, Obj("GameManager/ninjaSpawns1").transform });
+        for (int i = 0; i < 2; i++) game.transform.Find("ninjaSpawns" + i).localPosition = new Vector3(i == 0 ? -5 : 5, 5, 0);
+        TrapManager traps = game.GetComponent<TrapManager>();
+        Engine.Set(traps, "ninjaLeft", ninjas[0]);
+        Engine.Set(traps, "ninjaRight", ninjas[1]);
+        Prefab(traps, "flowerPotTrapPrefab", "FlowerPotTrap");
+        Prefab(traps, "rakeTrapPrefab", "RakeTrap");
+        // the save is loaded last, into managers that are awake
+        Obj("GameManager", typeof(SaveGameManager));
+    }
+
+    static Ninja Ninja(string name, Ninja.NinjaPosition side, int sign)
+    {
+        // the ninja's labels show only when it is the target or a letter was wrong
+        Obj(name + "/NinjaIncorrectWordLabel", typeof(Text)).SetActive(false);
+        Obj(name + "/NinjaSelectedLabel").SetActive(false);
+        Obj(name + "/hitEffectAnimator", typeof(Animator));
+        Ninja ninja = Obj(name, typeof(AudioSource), typeof(Ninja)).GetComponent<Ninja>();
+        Engine.Set(ninja, "ninjaPosition", side);
+        Engine.Set(ninja, "movementSpeed", new Vector3(-sign, 0, 0));
+        Engine.Set(ninja, "flyingSpeed", new Vector3(10 * sign, 0, 0));
+        Prefab(ninja, "SmokeBombPrefab", "SmokeBomb");
+        return ninja;
+    }
+
+    /// <summary>The on-screen keyboard: a key object "Key_a" ... "Key_z" and "Key_space", each with its label.</summary>
+    static void Keyboard()
+    {
+        List<GameObject> keys = new List<GameObject>();
+        foreach (string letter in "abcdefghijklmnopqrstuvwxyz".ToCharArray().Select(c => c.ToString()).Append("space"))
+        {
+            string path = "NinjasUICanvas/KeyboardLandscape/Key_" + letter;
+            Obj(path + "/feedback", typeof(Animator));
+            Obj(path + "/Label", typeof(Text)).GetComponent<Text>().text = letter == "space" ? " " : letter;
+            GameObject key = Obj(path, typeof(Button), typeof(Image), typeof(OnScreenKeyboardButton));
+            Engine.Set(key.GetComponent<OnScreenKeyboardButton>(), "type", letter == "space" ? SimpleWordManager.KeyboardButtons.SpaceKey : SimpleWordManager.KeyboardButtons.LetterKey);
+            keys.Add(key);
+        }
+        Engine.Set(Obj("NinjasUICanvas", typeof(OnScreenKeyboard)).GetComponent<OnScreenKeyboard>(), "keys", keys);
+    }
+
+    /// <summary>The object at a path of names (made where missing), with the components it lacks added.</summary>
+    static GameObject Obj(string path, params Type[] components)
+    {
+        Transform t = null;
+        foreach (string part in path.Split('/'))
+        {
+            Transform next = t == null ? GameObject.Find(part)?.transform : t.Find(part);
+            if (next == null) { next = new GameObject(part).transform; next.SetParent(t, false); }
+            t = next;
+        }
+        foreach (Type type in components) if (t.gameObject.GetComponent(type) == null) t.gameObject.AddComponent(type);
+        return t.gameObject;
+    }
+
+    static void Prefab(Component owner, string field, string prefab)
+    {
+        Engine.Set(owner, field, Resources.Load<GameObject>("Prefabs/" + prefab));
+    }
+}
