@@ -298,6 +298,7 @@ public class GameLoop : MonoBehaviour
                 missionsManager.WinRound++;
                 CheckStats();
                 UpdateGameOverPanel();
+                OnRoundEnd();
 
                 if (GUIInGame.activeInHierarchy)
                 {
@@ -354,6 +355,7 @@ public class GameLoop : MonoBehaviour
                 roundAccuracy = GetRoundAccuracy(errors, gameTimer, ninjasDefeated);
                 CheckStats();
                 UpdateGameOverPanel();
+                OnRoundEnd();
                 ninjasUI.EndScreen();
                 if (GUIInGame.activeInHierarchy)
                 {
@@ -662,6 +664,7 @@ public class GameLoop : MonoBehaviour
 
         ninjaSlotToSpawn = eNinjas.NINJA_LEFT;
         currentOpponent = eNinjas.NINJA_NULL;
+        inputChecker.assignNewWord(string.Empty);
 
         // The first ninja arrives sooner than the later ones, which use spawnInterval.
         spawnCounter = firstSpawnInterval;

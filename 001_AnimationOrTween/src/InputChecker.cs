@@ -108,11 +108,12 @@ public class InputChecker {
 
 	///<summary>
 	///<para>When a new word is created, we want it to be assigned and the variables to be reset to be ready for the new word</para>
-	///<para>We have to clear all variable values of: currentWord, currentLetterIndexInWordToMatch, wordMatched, lastInputString</para> 
+	///<para>We have to clear all variable values of: currentWord, currentLetterIndexInWordToMatch, prevIndex, wordMatched, lastInputString</para> 
 	///</summary>
 	public void assignNewWord (string word) { 
 		currentWordToMatch = word;
 		currentLetterIndexInWordToMatch = 0;
+		prevIndex = 0;
 		wordMatched = false;
 		lastInputString = string.Empty;
 	}

@@ -28,6 +28,7 @@ public class NinjasUI : MonoBehaviour {
 	[SerializeField] private XpManager xpManager;
 	[SerializeField] private ProfileTabs profileTabs;
 	[SerializeField] private PurchaseSelection purchaseSelection;
+	[SerializeField] private RateUsPanel rateUsPanel;
 	[SerializeField] private SaveGameManager saveGameManager;
 	[SerializeField] private OnScreenKeyboard onScreenKeyboard;
 	[SerializeField] private SelectedLanguage selectedLanguage;
@@ -1217,6 +1218,7 @@ public class NinjasUI : MonoBehaviour {
             egp_anim.SetTrigger("SlideOut");                // play the animation to close the end screen
             animCamera.SetTrigger("EndGametoMenu");
             musicManager.UpdateMusic(musicManager.MainMusicLoop);
+            if (!rateUsPanel.CheckIfRated() && !rateUsPanel.AskedThisSession) rateUsPanel.OpenPanel();   // ask for a rating once a session
         }
 
         // if the credits panel is active...

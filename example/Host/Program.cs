@@ -23,6 +23,8 @@ public static class Program
         if (!string.IsNullOrEmpty(folder)) Application.persistentDataPath = folder;
         int seed = Array.IndexOf(args, "--seed");
         if (seed >= 0 && seed + 1 < args.Length) UnityEngine.Random.InitState(int.Parse(args[seed + 1]));
+        // the system's language, as the device would report it
+        if ((Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("fr")) Application.systemLanguage = SystemLanguage.French;
         Scenes.Register();
         SceneManager.LoadScene("gameStart");
         Frames(1);
@@ -87,7 +89,7 @@ public static class Program
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
         GameObject canvas = GameObject.Find("NinjasUICanvas");
         if (canvas == null) return;
-        Console.WriteLine("panels: " + string.Join(", ", canvas.GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("Panel")).Select(t => t.name)));
+        Console.WriteLine("panels: " + string.Join(", ", canvas.GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("Panel") || t.name == "panel").Select(t => t.name == "panel" ? t.parent.name : t.name)));
         foreach (Text text in canvas.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.name != "Label")) Console.WriteLine("  " + text.name + ": " + text.text);
         Console.WriteLine("keyboard " + (GameObject.Find("KeyboardLandscape") != null ? "shown" : "hidden"));
         GameObject pickups = GameObject.Find("PickupAndCoinManagers"), progress = GameObject.Find("ProgressionManagers");

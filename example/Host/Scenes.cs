@@ -19,20 +19,23 @@ public static class Scenes
             Engine.Set(Obj("SelneTraManager", typeof(SelneTraManager)).GetComponent<SelneTraManager>(), "isTest", false);
             SceneManagement();
         });
-        foreach (string name in new[] { "loadScene", "loadScene_French" }) Engine.RegisterScene(name, SceneManagement);
-        foreach (string name in new[] { "fightScene", "fightScene_French" }) Engine.RegisterScene(name, FightScene);
+        Engine.RegisterScene("loadScene", () => SceneManagement());
+        Engine.RegisterScene("loadScene_French", () => SceneManagement(SelectedLanguage.Language.French));
+        Engine.RegisterScene("fightScene", () => FightScene());
+        Engine.RegisterScene("fightScene_French", () => FightScene(SelectedLanguage.Language.French));
     }
 
-    static void SceneManagement()
+    /// <summary>The scene's router; a language's scenes carry that language in their SelectedLanguage.</summary>
+    static void SceneManagement(SelectedLanguage.Language language = SelectedLanguage.Language.English)
     {
         Obj("SceneManagement/loadingScreen/BlackScreenAnim", typeof(Animator));
         Obj("SceneManagement/loadingScreen", typeof(LoadingScreen));
-        Obj("SceneManagement", typeof(SelectedLanguage), typeof(NinjaSceneManagement));
+        Engine.Set(Obj("SceneManagement", typeof(SelectedLanguage), typeof(NinjaSceneManagement)).GetComponent<SelectedLanguage>(), "gameLanguage", language);
     }
 
-    static void FightScene()
+    static void FightScene(SelectedLanguage.Language language = SelectedLanguage.Language.English)
     {
-        SceneManagement();
+        SceneManagement(language);
         Obj("AudioManager", typeof(AudioSource), typeof(AudioManager), typeof(MusicManager));
         GameObject camera = Obj("Main Camera", typeof(Camera), typeof(Animator));
         Obj("Directional light", typeof(Light));
@@ -51,6 +54,9 @@ public static class Scenes
         Obj("NinjasUICanvas/NinjaGamePanel/timeUpPanel", typeof(TimeUpPanel));
         foreach (string button in new[] { "GiveUpButton", "UseNinjaStarButton", "SwitchNinjaButton", "keyboardButton" }) Obj("NinjasUICanvas/NinjaGamePanel/" + button, typeof(Button));
         Obj("NinjasUICanvas/levelPanel", typeof(Animator), typeof(LevelPanel));
+        Obj("NinjasUICanvas/RateUs/panel/thanksText").SetActive(false);
+        Obj("NinjasUICanvas/RateUs/panel").SetActive(false);
+        Obj("NinjasUICanvas/RateUs", typeof(RateUsPanel));
         // the dojo's panels, each shown by its button
         foreach (string tab in new[] { "LevelTab", "RankingTab", "BestsTab", "CurrencyTab", "WordsTab", "DojoTab" }) Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel/" + tab);
         Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel", typeof(ProfileTabs));
