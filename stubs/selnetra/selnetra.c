@@ -21,7 +21,13 @@ static int32_t paid_result = PAYMENT_CANCELLED;
 /* A test's own hook: the store reports a payment of product id with this result on the next poll. */
 void selnetra_stub_set_payment(int32_t id, int32_t result) { paid_product = id; paid_result = result; }
 
-int32_t selnetra_create(const char *key, int32_t uimode, int32_t test) { (void)key; (void)uimode; (void)test; return 1; }
+/* Each start begins unpaid and locked: nothing bought is remembered from one start to the next. */
+int32_t selnetra_create(const char *key, int32_t uimode, int32_t test)
+{
+    (void)key; (void)uimode; (void)test;
+    locked = 1; chronometer = 0; paid_product = NONE; paid_result = PAYMENT_CANCELLED;
+    return 1;
+}
 void selnetra_pause(void) { }
 void selnetra_resume(void) { }
 void selnetra_destroy(void) { }

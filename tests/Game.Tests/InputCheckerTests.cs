@@ -24,6 +24,17 @@ public class InputCheckerTests
     }
 
     [Fact]
+    public void TheFirstLetterOfTheNextWordCountsAsALetterTyped()
+    {
+        InputChecker checker = new InputChecker();
+        checker.assignNewWord("cat");
+        checker.ProcessInput("cat");
+        checker.assignNewWord("dog");
+        checker.ProcessInput("d");
+        Assert.True(checker.LetterChange());
+    }
+
+    [Fact]
     public void WithNoWordNothingIsMatchedOrCounted()
     {
         InputChecker checker = new InputChecker();
