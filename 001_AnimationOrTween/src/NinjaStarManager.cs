@@ -130,18 +130,12 @@ public class NinjaStarManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Example: with the doubler on, AddNinjaStars(3) adds 6 to both the balance and the total.
+    /// The round's reward comes already doubled by LevelManager.DetermineStarsReward when the doubler
+    /// is on, so it is added as given to both the balance and the total.
     /// </summary>
     public void AddNinjaStars(int _num)
     {
-        int _add = 0;
-        if (ninjaStarDoubler)
-        {
-            _add = _num * 2;
-        } else
-        {
-            _add = _num;
-        }
+        int _add = _num;
 
         PlayerNinjaStars += _add;
         StarsTotal += _add;

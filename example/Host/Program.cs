@@ -56,11 +56,15 @@ public static class Program
                 Press(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
                 Frames(1);
                 break;
+            case "click":
+                Click(rest.Trim());
+                Frames(1);
+                break;
             case "frames": Frames(int.Parse(rest)); break;
             case "seconds": Frames((int)Math.Ceiling(float.Parse(rest, CultureInfo.InvariantCulture) / Step)); break;
             case "show": Show(); break;
             case "quit": return false;
-            default: Console.WriteLine("commands: type <text>, press <Component|Object>[.n].<method> [args], frames <n>, seconds <s>, show, quit"); break;
+            default: Console.WriteLine("commands: type <text>, press <Component|Object>[.n].<method> [args], click <Component|Object>[.n], frames <n>, seconds <s>, show, quit"); break;
         }
         return true;
     }
@@ -81,6 +85,20 @@ public static class Program
         if (index >= withMethod.Length) throw new ArgumentException("nothing active answers " + words[0]);
         object result = Engine.Invoke(withMethod[index], method, words.Skip(1).Cast<object>().ToArray());
         if (result is System.Collections.IEnumerator routine) withMethod[index].StartCoroutine(routine);
+    }
+
+    /// <summary>A click on a button whose listeners the code itself adds (the dojo's item buttons): it reaches
+    /// them only while the button is enabled and interactable, as in Unity. "CharacterButton.2" is the third one.</summary>
+    static void Click(string target)
+    {
+        string[] parts = target.Split('.');
+        GameObject named = GameObject.Find(parts[0]);
+        Button[] buttons = named != null ? new[] { named.GetComponent<Button>() }
+            : UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Name == parts[0]).Select(m => m.GetComponent<Button>()).ToArray();
+        Button button = buttons.ElementAtOrDefault(parts.Length > 1 ? int.Parse(parts[1]) : 0);
+        if (button == null) throw new ArgumentException("no button " + target);
+        if (button.enabled && button.interactable) button.onClick.Invoke();
+        else Console.WriteLine(target + " is not clickable");
     }
 
     /// <summary>The scene, the active panels and their texts, and the player's progress.</summary>

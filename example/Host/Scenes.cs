@@ -61,12 +61,10 @@ public static class Scenes
         foreach (string tab in new[] { "LevelTab", "RankingTab", "BestsTab", "CurrencyTab", "WordsTab", "DojoTab" }) Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel/" + tab);
         Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel", typeof(ProfileTabs));
         foreach (string panel in new[] { "DojoMainMenuPanel", "DojoWordListsPanel", "DojoGetNinjaStarsPanel", "DojoCharacterPanel", "DojoArenaPanel", "DojoUpgradesPanel", "PurchasePanel" }) Obj("NinjasUICanvas/DojoPanel/" + panel);
-        Obj("NinjasUICanvas/DojoPanel/PurchasePanel", typeof(PurchaseSelection));
+        Obj("NinjasUICanvas/DojoPanel/PurchasePanel", typeof(PurchaseSelection)).SetActive(false);
         GameObject[] missionContents = new GameObject[4];
         string[] missionLists = { "Battle", "Dojo", "Other", "Comp" };
         for (int i = 0; i < 4; i++) missionContents[i] = Obj("NinjasUICanvas/mission" + missionLists[i] + "Content", typeof(RectTransform));
-        NinjasUI ui = (NinjasUI)Obj("NinjasUICanvas", typeof(NinjasUI)).GetComponent<NinjasUI>();
-        Engine.Set(ui, "mainCamera", camera);
         GUIWrangler hud = Obj("NinjasUICanvas", typeof(GUIWrangler)).GetComponent<GUIWrangler>();
         Engine.Set(hud, "heartImagesThree", new Sprite[4]);
         Engine.Set(hud, "heartImagesFive", new Sprite[6]);
@@ -108,8 +106,10 @@ public static class Scenes
         Engine.Set(traps, "ninjaRight", ninjas[1]);
         Prefab(traps, "flowerPotTrapPrefab", "FlowerPotTrap");
         Prefab(traps, "rakeTrapPrefab", "RakeTrap");
-        // the save is loaded last, into managers that are awake
+        // the save is loaded after the round is set up (its first round number is the save's) and before the
+        // shop lists are built from what it holds
         Obj("GameManager", typeof(SaveGameManager));
+        Engine.Set(Obj("NinjasUICanvas", typeof(NinjasUI)).GetComponent<NinjasUI>(), "mainCamera", camera);
     }
 
     static Ninja Ninja(string name, Ninja.NinjaPosition side, int sign)

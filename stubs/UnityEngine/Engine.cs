@@ -340,6 +340,8 @@ namespace UnityEngine
         static object CopyValue(object value, Dictionary<Object, Object> map)
         {
             if (value is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+            // an event is serialized by value; listeners added at run time are not copied
+            if (value is Events.UnityEvent) return Activator.CreateInstance(value.GetType());
             if (value is Array a)
             {
                 Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
