@@ -396,7 +396,7 @@ public class MissionsManager : MonoBehaviour
             // below still use indexes 6, 7 and 8, so a short row makes them throw.
             if (missionValue.Count > 9 || missionValue.Count < 7)
             {
-                Debug.Log("MissionsManager :: Item list for " + missionValue[j] + " is too long or too short");
+                Debug.Log("MissionsManager :: Item list for " + missionValue[0] + " is too long or too short");
             }
 
             // Title and description are read first so the parse-failure messages below can name

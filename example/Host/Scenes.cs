@@ -58,13 +58,22 @@ public static class Scenes
         Obj("NinjasUICanvas/RateUs/panel").SetActive(false);
         Obj("NinjasUICanvas/RateUs", typeof(RateUsPanel));
         // the dojo's panels, each shown by its button
-        foreach (string tab in new[] { "LevelTab", "RankingTab", "BestsTab", "CurrencyTab", "WordsTab", "DojoTab" }) Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel/" + tab);
+        // each profile tab holds its texts
+        string[][] tabs = { new[] { "LevelTab", "levelText", "xpText" }, new[] { "RankingTab" },
+            new[] { "BestsTab", "accuracyText", "wordStreakText", "roundStreakText", "roundsWonText", "ninjasDefeatedText", "missionsCompletedText" },
+            new[] { "CurrencyTab", "coinsText", "totalCoinsText", "coinsUsedText", "starsText", "starsUsedText" },
+            new[] { "WordsTab", "mostUsedWordListText" }, new[] { "DojoTab", "characterText", "arenaText", "itemsBoughtText" } };
+        foreach (string[] tab in tabs)
+        {
+            Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel/" + tab[0]);
+            foreach (string text in tab.Skip(1)) Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel/" + tab[0] + "/" + text, typeof(Text));
+        }
         Obj("NinjasUICanvas/DojoPanel/DojoProfilePanel", typeof(ProfileTabs));
         foreach (string panel in new[] { "DojoMainMenuPanel", "DojoWordListsPanel", "DojoGetNinjaStarsPanel", "DojoCharacterPanel", "DojoArenaPanel", "DojoUpgradesPanel", "PurchasePanel" }) Obj("NinjasUICanvas/DojoPanel/" + panel);
         Obj("NinjasUICanvas/DojoPanel/PurchasePanel", typeof(PurchaseSelection)).SetActive(false);
         GameObject[] missionContents = new GameObject[4];
         string[] missionLists = { "Battle", "Dojo", "Other", "Comp" };
-        for (int i = 0; i < 4; i++) missionContents[i] = Obj("NinjasUICanvas/mission" + missionLists[i] + "Content", typeof(RectTransform));
+        for (int i = 0; i < 4; i++) missionContents[i] = Obj("NinjasUICanvas/MissionsPanel/mission" + missionLists[i] + "ScrollView/mission" + missionLists[i] + "Content", typeof(RectTransform));
         GUIWrangler hud = Obj("NinjasUICanvas", typeof(GUIWrangler)).GetComponent<GUIWrangler>();
         Engine.Set(hud, "heartImagesThree", new Sprite[4]);
         Engine.Set(hud, "heartImagesFive", new Sprite[6]);
