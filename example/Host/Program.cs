@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Unity's part for the game's scripts: builds the scenes, runs frames at a fixed step and passes on keys and
 /// clicks read as commands from standard input. The game's own log is written as it runs.
-/// Usage: Host [--data folder] [--seed n]: the saved game and settings are kept in that folder (or NINJA_DATA);
+/// Usage: Host [--older] [--data folder] [--seed n]: --older starts the older fight scene instead; the saved game and settings are kept in that folder (or NINJA_DATA);
 /// a seed makes the words and the ninjas' choices repeat from run to run.
 /// </summary>
 public static class Program
@@ -26,7 +26,7 @@ public static class Program
         // the system's language, as the device would report it
         if ((Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("fr")) Application.systemLanguage = SystemLanguage.French;
         Scenes.Register();
-        SceneManager.LoadScene("gameStart");
+        SceneManager.LoadScene(Array.IndexOf(args, "--older") >= 0 ? Scenes.OlderSceneName : "gameStart");
         Frames(1);
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -101,12 +101,25 @@ public static class Program
         else Console.WriteLine(target + " is not clickable");
     }
 
+    /// <summary>The older scene: its mode, the texts on screen, the hearts left and the coins lying about.</summary>
+    static void ShowOlder()
+    {
+        Console.WriteLine("mode: " + GameObject.Find("MainGame").GetComponent<MainGameScreen>().GetGameMode());
+        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text))) Console.WriteLine("  " + text.name + ": " + text.text);
+        foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => !string.IsNullOrEmpty(l.text))) Console.WriteLine("  " + label.name + ": " + label.text);
+        foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>()) Console.WriteLine("  typed: " + input.text);
+        CharacterScript player = FightManager.GetInstance().player;
+        if (player != null) Console.WriteLine("player: " + player.GetBodyType() + (player.IsAttacking() ? ", attacking" : ""));
+        Console.WriteLine("hearts " + UnityEngine.Object.FindObjectsOfType<Image>().Count(i => i.name.StartsWith("hearts") && i.enabled)
+            + ", coins lying " + UnityEngine.Object.FindObjectsOfType<Pickupable>().Count(p => p.currState != Pickupable.State.Dead));
+    }
+
     /// <summary>The scene, the active panels and their texts, and the player's progress.</summary>
     static void Show()
     {
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
         GameObject canvas = GameObject.Find("NinjasUICanvas");
-        if (canvas == null) return;
+        if (canvas == null) { ShowOlder(); return; }
         Console.WriteLine("panels: " + string.Join(", ", canvas.GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("Panel") || t.name == "panel").Select(t => t.name == "panel" ? t.parent.name : t.name)));
         foreach (Text text in canvas.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.name != "Label")) Console.WriteLine("  " + text.name + ": " + text.text);
         Console.WriteLine("keyboard " + (GameObject.Find("KeyboardLandscape") != null ? "shown" : "hidden"));

@@ -23,6 +23,65 @@ public static class Scenes
         Engine.RegisterScene("loadScene_French", () => SceneManagement(SelectedLanguage.Language.French));
         Engine.RegisterScene("fightScene", () => FightScene());
         Engine.RegisterScene("fightScene_French", () => FightScene(SelectedLanguage.Language.French));
+        Engine.RegisterScene(OlderSceneName, OlderScene);
+    }
+
+    /// <summary>The older fight scene, the example's second start.</summary>
+    public const string OlderSceneName = "olderFightScene";
+
+    /// <summary>
+    /// The older scene: the state manager shows the "MainGame" screen, whose modes are the ninja round and the dojo
+    /// (its screens: the card carousel, the profile stats, the word lists, the menu); the fight manager with its four
+    /// actor slots; the NGUI typing input, a word group and a scrolled panel.
+    /// </summary>
+    static void OlderScene()
+    {
+        GameObject camera = Obj("Main Camera", typeof(Camera), typeof(Animation));
+        Obj("Gui Camera", typeof(Camera));
+        GameObject fight = Obj("FightManager", typeof(FightManager), typeof(WordManager), typeof(PickupManager));
+        Engine.Set(fight.GetComponent<FightManager>(), "actors", new CharacterScript[(int)FightManager.Characters.C_NumOfActors]);
+        Prefab(fight.GetComponent<FightManager>(), "CharacterPrefab", "CharacterScript");
+
+        // the ninja round's screens: hearts, words, time and coins in play; the results after
+        foreach (string text in new[] { "word0", "word1", "timeLabel", "coinsLabel" }) Obj("MainGame/GameMode_NinjaGame/inGameGui/" + text, typeof(Text));
+        for (int i = 0; i < 3; i++) foreach (string heart in new[] { "hearts", "emptyHearts" }) Obj("MainGame/GameMode_NinjaGame/inGameGui/heartContainer/" + heart + i, typeof(Image));
+        foreach (string text in new[] { "bestStreakLabel", "coinsEarnedLabel", "ninjasDefeatedLabel", "accuracyLabel" }) Obj("MainGame/GameMode_NinjaGame/endGameGui/" + text, typeof(Text));
+        Obj("MainGame/GameMode_NinjaGame/endGameGui/winGroup");
+        Obj("MainGame/GameMode_NinjaGame/endGameGui/loseGroup");
+        Obj("MainGame/GameMode_NinjaGame/endGameGui/leaveButton", typeof(Button));
+        Obj("MainGame/GameMode_NinjaGame/startAnimation/intro", typeof(Animation));
+        Obj("MainGame/GameMode_NinjaGame/startAnimation", typeof(AnimationPlayer));
+        NinjasScriptDEPRECATED ninjas = Obj("MainGame/GameMode_NinjaGame", typeof(NinjasScriptDEPRECATED)).GetComponent<NinjasScriptDEPRECATED>();
+        Engine.Set(ninjas, "hearts", new Image[3]);
+        Engine.Set(ninjas, "emptyHearts", new Image[3]);
+
+        // the dojo's screens, in the order of DojoGameMode.Screens; the menu shows first
+        string dojo = "MainGame/GameMode_TheDojo/";
+        Obj(dojo + "Character/previewUI");
+        foreach (string carousel in new[] { "characterCardController", "accessoryCardController" }) Obj(dojo + "Character/" + carousel, typeof(CardController));
+        CharacterScreen cards = Obj(dojo + "Character", typeof(CharacterScreen)).GetComponent<CharacterScreen>();
+        Prefab(cards, "characterCardPrefab", "CharacterCard");
+        Prefab(cards, "accessoryCardPrefab", "AccessoryCard");
+        for (int i = 0; i < 5; i++) Obj(dojo + "Profile/NinjasPage/statLabels" + i, typeof(Text));
+        Engine.Set(Obj(dojo + "Profile/NinjasPage", typeof(StatPage)).GetComponent<StatPage>(), "statLabels", new Text[5]);
+        Obj(dojo + "Profile", typeof(ProfileScreen));
+        GameObject[] screens = { Obj(dojo + "Character"), Obj(dojo + "Profile"), Obj(dojo + "WordsList"), Obj(dojo + "MainMenu") };
+        for (int i = 0; i < 3; i++) screens[i].SetActive(false);
+        Engine.Set(Obj("MainGame/GameMode_TheDojo", typeof(DojoGameMode)).GetComponent<DojoGameMode>(), "screens", screens);
+        foreach (string mode in new[] { "GameMode_NinjaGame", "GameMode_TheDojo" }) Obj("MainGame/" + mode).SetActive(false);
+        MainGameScreen main = Obj("MainGame", typeof(MainGameScreen)).GetComponent<MainGameScreen>();
+        // the loading state shows the main game: nothing in the code asks for another state
+        Engine.Set(Obj("StateManager", typeof(StateManager)).GetComponent<StateManager>(), "screens", new GenericGuiScreen[] { null, main, main });
+
+        // the NGUI screens: the typing input, a word group and its button, a scrolled list and its button
+        Obj("TextInput", typeof(UIInput), typeof(TextInputManager));
+        Obj("WordGroup/button/label", typeof(UILabel));
+        Obj("WordGroup/button", typeof(WordButtonScript));
+        Obj("WordGroup", typeof(WordGroupScript));
+        for (int i = 0; i < 8; i++) Obj("ScrollList/item" + i, typeof(UILabel)).transform.localPosition = new Vector3(0, -40 * i, 0);
+        Scroller scroller = Obj("ScrollList", typeof(UIPanel), typeof(Scroller)).GetComponent<Scroller>();
+        scroller.GetComponent<UIPanel>().clipRange = new Vector4(0, -60, 200, 160);
+        Engine.Set(Obj("ScrollDown", typeof(ScrollerButtonScript)).GetComponent<ScrollerButtonScript>(), "scrollAmount", 40f);
     }
 
     /// <summary>The scene's router; a language's scenes carry that language in their SelectedLanguage.</summary>

@@ -69,6 +69,17 @@ public class UIInput : MonoBehaviour
     public Color activeColor { get; set; } = Color.white;
     public bool selected { get; set; }
     public string text { get; set; } = "";
+
+    /// <summary>NGUI's selection message: a click on the input selects it.</summary>
+    void OnSelect(bool isSelected) { selected = isSelected; }
+
+    /// <summary>While selected, the keys typed go into the text; a backspace takes the last one off.</summary>
+    void Update()
+    {
+        if (!selected) return;
+        foreach (char c in Input.inputString)
+            text = c == '\b' ? (text.Length > 0 ? text.Substring(0, text.Length - 1) : text) : text + c;
+    }
 }
 
 public static class NGUITools

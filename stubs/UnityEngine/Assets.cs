@@ -25,8 +25,8 @@ namespace UnityEngine
     {
         public Material() { }
         public Material(Shader shader) { this.shader = shader; }
-        public Shader shader { get; set; }
-        public Texture mainTexture { get; set; }
+        public Shader shader { get; set; } = new Shader { name = "Standard" };
+        public Texture mainTexture { get; set; } = new Texture();
         public Color color { get; set; } = Color.white;
         public Vector2 mainTextureOffset { get; set; }
         public Vector2 mainTextureScale { get; set; } = new Vector2(1, 1);

@@ -1,14 +1,19 @@
 // Stand-in for the Unity engine: the built-in components the scripts use, each a plain holder of the values the
-// scripts set and read (nothing is drawn, played or simulated).
+// scripts set and read (nothing is drawn or played; the Animator steps through the states it is asked for).
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
-    /// <summary>Nothing is animated: every state plays out at once and the animator rests in its "Idle" state.</summary>
+    /// <summary>The state an Animator is in: its name, and its tag (the name without a trailing number, so
+    /// "Attack3" is tagged "Attack"); "Idle" between states.</summary>
     public struct AnimatorStateInfo
     {
-        public bool IsName(string name) { return name == "Idle"; }
-        public bool IsTag(string tag) { return tag == "Idle"; }
+        readonly string state;
+        internal AnimatorStateInfo(string state) { this.state = state; }
+        string Name { get { return state ?? "Idle"; } }
+        public bool IsName(string name) { return name == Name || name.EndsWith("." + Name); }
+        public bool IsTag(string tag) { return tag == Name || tag == Name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9'); }
         public float normalizedTime { get { return 1f; } }
     }
 
@@ -17,22 +22,56 @@ namespace UnityEngine
         public float normalizedTime { get { return 0f; } }
     }
 
+    /// <summary>
+    /// The controller's part, plainly: a bool set true enters the state of that name on a later frame, one state
+    /// a frame in the order set; a state plays for StateLength seconds, then Idle. The placeholder controller
+    /// (`controller`, "State/Param/Value/Seconds;...") holds the clips' curves: while State plays, from that
+    /// time on, GetFloat(Param) gives Value (an attack's hit key, for example).
+    /// </summary>
     public class Animator : Behaviour
     {
+        public const float StateLength = 1f;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        readonly List<(string name, float time)> entering = new List<(string, float)>();
+        string state;
+        float stateStart;
+        public string controller = "";
         public float speed { get; set; } = 1;
         /// <summary>The triggers set, in order: what the controller would play.</summary>
         public List<string> Triggers { get; } = new List<string>();
-        public void SetBool(string name, bool value) { parameters[name] = value; }
+        public void SetBool(string name, bool value)
+        {
+            if (value && !GetBool(name)) entering.Add((name, Time.time));
+            parameters[name] = value;
+        }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? (float)v : 0f; }
+        public float GetFloat(string name)
+        {
+            State();
+            foreach (string[] key in controller.Split(';').Select(k => k.Split('/')).Where(k => k.Length == 4 && k[0] == state && k[1] == name))
+                if (Time.time - stateStart >= float.Parse(key[3], System.Globalization.CultureInfo.InvariantCulture))
+                    return float.Parse(key[2], System.Globalization.CultureInfo.InvariantCulture);
+            return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
+        }
         public void SetTrigger(string name) { Triggers.Add(name); }
         public void Play(string state) { Triggers.Add(state); }
         public int layerCount { get { return 1; } }
         public void SetLayerWeight(int layer, float weight) { }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(); }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(State()); }
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) { return new AnimatorTransitionInfo(); }
+
+        string State()
+        {
+            if (state != null && Time.time - stateStart >= StateLength) state = null;
+            if (entering.Count > 0 && entering[0].time < Time.time)
+            {
+                state = entering[0].name;
+                stateStart = Time.time;
+                entering.RemoveAt(0);
+            }
+            return state;
+        }
     }
 
     public class Animation : Behaviour

@@ -30,6 +30,8 @@ namespace UnityEngine
         /// <summary>Forgets every object, coroutine and timer: a new start of the program.</summary>
         public static void Reset()
         {
+            // the old world is gone: what still points at it compares equal to null, as after a restart
+            foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             objects = new List<GameObject>();
             coroutines.Clear(); timedDestroys.Clear(); destroyQueue.Clear(); asyncLoads.Clear();
             pendingScene = null; activeScene = ""; pendingAwake = null;
@@ -386,7 +388,8 @@ namespace UnityEngine
 
         /// <summary>Gives every serialized field left empty what Unity's scene or prefab file would give it: an object
         /// below it named after the field where the scene or prefab holds one, else the scene's single object of
-        /// that game type (the managers), else a new child (widgets, engine components).</summary>
+        /// that game type (the managers), else a new child (widgets, engine components). A manager the scene lacks,
+        /// and the empty slots of an array of game components, stay unassigned.</summary>
         internal static void Fill(List<Component> components, bool asset)
         {
             for (int i = 0; i < components.Count; i++)
@@ -401,7 +404,7 @@ namespace UnityEngine
                         if (value == null && ft == typeof(string)) f.SetValue(c, "");
                         else if (value == null && ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                         else if (value == null && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-                        else if (value is Array a && typeof(Object).IsAssignableFrom(ft.GetElementType()))
+                        else if (value is Array a && typeof(Object).IsAssignableFrom(ft.GetElementType()) && IsEngine(ft.GetElementType()))
                         {
                             for (int k = 0; k < a.Length; k++)
                                 if (a.GetValue(k) == null) a.SetValue(Resolve(ft.GetElementType(), c, f.Name + k, components, asset), k);
@@ -424,7 +427,7 @@ namespace UnityEngine
                     : Live().Where(g => !g.isAsset).SelectMany(g => g.components);
                 List<Component> found = scope.Where(k => !k.destroyed && type.IsInstanceOfType(k)).Take(2).ToList();
                 if (found.Count == 1 && !IsEngine(type)) return found[0];
-                if (asset && !IsEngine(type)) return null;
+                if ((asset || type.Name.EndsWith("Manager")) && !IsEngine(type)) return null;
                 Component made1 = Child(owner, name).gameObject.AddComponent(type);
                 made.Add(made1);
                 return made1;

@@ -22,6 +22,7 @@ static class Play
         Log.Clear();
         Application.persistentDataPath = data ?? NewData();
         Application.systemLanguage = system;
+        UnityEngine.Random.InitState(1);
         Scenes.Register();
         SceneManager.LoadScene("gameStart");
         Run("seconds 3");
