@@ -101,6 +101,12 @@ public static class Scenes
 
         // the canvas: DialogueUI wakes first, its lists are read by every manager
         GameObject canvas = Obj("NinjasUICanvas", typeof(DialogueUI));
+        // each script's own sound players and particle effects
+        foreach (string item in new[] { "NinjasUICanvas/GUICanvasAudioItem", "NinjasUICanvas/UIBtnAudioItem", "NinjasUICanvas/GameAudioItem", "GameManager/GameAudioItem",
+            "GameManager/wordAudioItem", "ProgressionManagers/levelAudioItem", "PickupAndCoinManagers/coinAudioItem", "Player/HeartLossAudioItem" }) Obj(item, typeof(AudioItem));
+        foreach (string effect in new[] { "Player/PS_loseHeart", "Player/PS_levelUp", "NinjaLeft/incorrectWordPS", "NinjaLeft/correctWordPS", "NinjaRight/incorrectWordPS", "NinjaRight/correctWordPS" })
+            Obj(effect, typeof(ParticleSystem), typeof(ParticleEnabler));
+        Obj("NinjasUICanvas/ninjasLogo", typeof(Animator), typeof(NinjasLogoAnims));
         foreach (string panel in new[] { "TutorialSidePanel", "confirmationPanel", "MissionsPanel", "DojoPanel/DojoUIPanel" }) Obj("NinjasUICanvas/" + panel, typeof(Animator));
         Obj("NinjasUICanvas/TutorialNextButton", typeof(Button));
         // the round's panel holds the word-list choice (hidden until Fight), the end screen and its titles

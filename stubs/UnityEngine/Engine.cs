@@ -388,8 +388,8 @@ namespace UnityEngine
 
         /// <summary>Gives every serialized field left empty what Unity's scene or prefab file would give it: an object
         /// below it named after the field where the scene or prefab holds one, else the scene's single object of
-        /// that game type (the managers), else a new child (widgets, engine components). A manager the scene lacks,
-        /// and the empty slots of an array of game components, stay unassigned.</summary>
+        /// that game type (the managers), else for a built-in component a new child (widgets); a game component
+        /// the scene does not hold, and the empty slots of an array of game components, stay unassigned.</summary>
         internal static void Fill(List<Component> components, bool asset)
         {
             for (int i = 0; i < components.Count; i++)
@@ -426,8 +426,7 @@ namespace UnityEngine
                 IEnumerable<Component> scope = asset ? owner.transform.root.Hierarchy().SelectMany(t => t.gameObject.components)
                     : Live().Where(g => !g.isAsset).SelectMany(g => g.components);
                 List<Component> found = scope.Where(k => !k.destroyed && type.IsInstanceOfType(k)).Take(2).ToList();
-                if (found.Count == 1 && !IsEngine(type)) return found[0];
-                if ((asset || type.Name.EndsWith("Manager")) && !IsEngine(type)) return null;
+                if (!IsEngine(type)) return found.Count == 1 ? found[0] : null;
                 Component made1 = Child(owner, name).gameObject.AddComponent(type);
                 made.Add(made1);
                 return made1;
