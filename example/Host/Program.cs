@@ -14,7 +14,9 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    public const float Step = 1f / 30f;
+    // about a thirtieth of a second, as a device measures a frame: not a power-of-two fraction, so positions carry
+    // the rounding they have in Unity (the older dash arrives when its target sits a hair within ATTACK_DIST)
+    public const float Step = 0.0334f;
 
     public static int Main(string[] args)
     {
@@ -101,7 +103,7 @@ public static class Program
         else Console.WriteLine(target + " is not clickable");
     }
 
-    /// <summary>The older scene: its mode, the texts on screen, the hearts left and the coins lying about.</summary>
+    /// <summary>The older scene: its mode, the texts on screen, the hearts left, the coins lying about and the list's scroll.</summary>
     static void ShowOlder()
     {
         Console.WriteLine("mode: " + GameObject.Find("MainGame").GetComponent<MainGameScreen>().GetGameMode());
@@ -112,6 +114,7 @@ public static class Program
         if (player != null) Console.WriteLine("player: " + player.GetBodyType() + (player.IsAttacking() ? ", attacking" : ""));
         Console.WriteLine("hearts " + UnityEngine.Object.FindObjectsOfType<Image>().Count(i => i.name.StartsWith("hearts") && i.enabled)
             + ", coins lying " + UnityEngine.Object.FindObjectsOfType<Pickupable>().Count(p => p.currState != Pickupable.State.Dead));
+        Console.WriteLine("list scrolled " + UnityEngine.Object.FindObjectOfType<Scroller>().transform.localPosition.y);
     }
 
     /// <summary>The scene, the active panels and their texts, and the player's progress.</summary>

@@ -26,14 +26,17 @@ namespace UnityEngine
     /// The controller's part, plainly: a bool set true enters the state of that name on a later frame, one state
     /// a frame in the order set; a state plays for StateLength seconds, then Idle. The placeholder controller
     /// (`controller`, "State/Param/Value/Seconds;...") holds the clips' curves: while State plays, from that
-    /// time on, GetFloat(Param) gives Value (an attack's hit key, for example).
+    /// time on, GetFloat(Param) gives Value (an attack's hit key, for example). A key "Param/State" makes the bool
+    /// Param loop in State until Param is cleared, then play its own state: the states asked for after it wait (a dash
+    /// running until its end, for example);
+    /// a key "Param" alone is a parameter with no state of its own (a flag that picks the flipped clips, for example).
     /// </summary>
     public class Animator : Behaviour
     {
         public const float StateLength = 1f;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         readonly List<(string name, float time)> entering = new List<(string, float)>();
-        string state;
+        string state, held;
         float stateStart;
         public string controller = "";
         public float speed { get; set; } = 1;
@@ -41,7 +44,7 @@ namespace UnityEngine
         public List<string> Triggers { get; } = new List<string>();
         public void SetBool(string name, bool value)
         {
-            if (value && !GetBool(name)) entering.Add((name, Time.time));
+            if (value && !GetBool(name) && !controller.Split(';').Contains(name)) entering.Add((name, Time.time));
             parameters[name] = value;
         }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
@@ -63,10 +66,14 @@ namespace UnityEngine
 
         string State()
         {
+            if (held != null && GetBool(held)) return state;
+            if (held != null) { state = held; held = null; stateStart = Time.time; }
             if (state != null && Time.time - stateStart >= StateLength) state = null;
-            if (entering.Count > 0 && entering[0].time < Time.time)
+            if (entering.Count > 0 && entering[0].time < Time.time && (state == null || stateStart < Time.time))
             {
                 state = entering[0].name;
+                string[] loop = controller.Split(';').Select(k => k.Split('/')).FirstOrDefault(k => k.Length == 2 && k[0] == state);
+                if (loop != null) { held = state; state = loop[1]; }
                 stateStart = Time.time;
                 entering.RemoveAt(0);
             }

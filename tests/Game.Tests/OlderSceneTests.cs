@@ -22,11 +22,8 @@ public class OlderSceneTests
     static bool Active(string name) { return GameObject.Find(name) != null; }
 
     /// <summary>The word over a ninja that can be typed now, if any.</summary>
-    static string Word()
-    {
-        Text shown = Object.FindObjectsOfType<Text>().FirstOrDefault(t => t.name.StartsWith("word") && t.enabled && !t.text.Contains("<"));
-        return shown?.text.ToLowerInvariant();
-    }
+    static Text Label() { return Object.FindObjectsOfType<Text>().FirstOrDefault(t => t.name.StartsWith("word") && t.enabled && !t.text.Contains("<")); }
+    static string Word() { return Label()?.text.ToLowerInvariant(); }
 
     [Fact]
     public void ATypedWordDashesAndKnocksTheNinjaOutAndItsCoinsArePickedUp()
@@ -40,15 +37,25 @@ public class OlderSceneTests
     }
 
     [Fact]
-    public void TypingEveryWordUntilTimeIsUpWins()
+    public void TypingEachWordAsItComesKnocksTheNinjasOutInTurnAndWinsOnTimeWithHeartsLeft()
     {
         Start();
         Play.Run("press MainGameScreen.FightButtonPressed", "seconds 3");
+        int hearts = 0;
         while (!Active("endGameGui"))
         {
-            if (Word() != null) Play.Run("type " + Word());
-            Play.Run("seconds 0.5");
+            hearts = Object.FindObjectsOfType<Image>().Count(i => i.name.StartsWith("hearts") && i.enabled);
+            Text label = Label();
+            if (label == null) { Play.Run("seconds 0.5"); continue; }
+            int defeated = Stats.TotalNinjasDefeated;
+            Play.Run("type " + Word(), "seconds 2");
+            if (Active("endGameGui")) break;
+            // the dash reaches the ninja, the hit knocks it out and its word goes
+            Assert.Equal(defeated + 1, Stats.TotalNinjasDefeated);
+            Assert.False(label.enabled);
         }
+        Assert.True(Stats.TotalNinjasDefeated >= 5);
+        Assert.True(hearts > 0);
         Assert.True(Active("winGroup"));
         Assert.False(Active("loseGroup"));
     }
