@@ -44,7 +44,7 @@ namespace UnityEngine
         public List<string> Triggers { get; } = new List<string>();
         public void SetBool(string name, bool value)
         {
-            if (value && !GetBool(name) && !controller.Split(';').Contains(name)) entering.Add((name, Time.time));
+            if (value && !GetBool(name) && !Keys().Any(k => k.Length == 1 && k[0] == name)) entering.Add((name, Time.time));
             parameters[name] = value;
         }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
@@ -52,7 +52,7 @@ namespace UnityEngine
         public float GetFloat(string name)
         {
             State();
-            foreach (string[] key in controller.Split(';').Select(k => k.Split('/')).Where(k => k.Length == 4 && k[0] == state && k[1] == name))
+            foreach (string[] key in Keys().Where(k => k.Length == 4 && k[0] == state && k[1] == name))
                 if (Time.time - stateStart >= float.Parse(key[3], System.Globalization.CultureInfo.InvariantCulture))
                     return float.Parse(key[2], System.Globalization.CultureInfo.InvariantCulture);
             return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
@@ -64,6 +64,8 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(State()); }
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) { return new AnimatorTransitionInfo(); }
 
+        IEnumerable<string[]> Keys() { return controller.Split(';').Select(k => k.Split('/')); }
+
         string State()
         {
             if (held != null && GetBool(held)) return state;
@@ -72,7 +74,7 @@ namespace UnityEngine
             if (entering.Count > 0 && entering[0].time < Time.time && (state == null || stateStart < Time.time))
             {
                 state = entering[0].name;
-                string[] loop = controller.Split(';').Select(k => k.Split('/')).FirstOrDefault(k => k.Length == 2 && k[0] == state);
+                string[] loop = Keys().FirstOrDefault(k => k.Length == 2 && k[0] == state);
                 if (loop != null) { held = state; state = loop[1]; }
                 stateStart = Time.time;
                 entering.RemoveAt(0);

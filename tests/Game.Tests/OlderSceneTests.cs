@@ -48,7 +48,7 @@ public class OlderSceneTests
             Text label = Label();
             if (label == null) { Play.Run("seconds 0.5"); continue; }
             int defeated = Stats.TotalNinjasDefeated;
-            Play.Run("type " + Word(), "seconds 2");
+            Play.Run("type " + label.text.ToLowerInvariant(), "seconds 2");
             if (Active("endGameGui")) break;
             // the dash reaches the ninja, the hit knocks it out and its word goes
             Assert.Equal(defeated + 1, Stats.TotalNinjasDefeated);
