@@ -179,7 +179,7 @@ public class AccessoryButton : MonoBehaviour
         {
             activeObject.SetActive(false);
             useButton.SetActive(true);
-            buyButton.SetActive(true);
+            buyButton.SetActive(false);
             coinObject.SetActive(false);
             tutorialButton.SetActive(true);
             levelText.enabled = false;

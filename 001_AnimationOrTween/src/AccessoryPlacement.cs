@@ -70,7 +70,7 @@ public class AccessoryPlacement : MonoBehaviour {
     {
         //default data
         defaultAccessoryInfo = new AccessoryDataInfo[] { new AccessoryDataInfo(CharacterManager.CharacterType.None, CharacterManager.AcccessoryType.None,
-                Vector3.one, Vector3.zero, new Vector3(1f, 1f, 1f), "Root/Pelvis/Spine1/Spine2/Neck1/Neck2") };
+                Vector3.zero, Vector3.zero, Vector3.one, "Root/Pelvis/Spine1/Spine2/Neck1/Neck2") };
 
         // This runs after the default entry has been built, so that lookups can fall back to it as
         // soon as the lists are filled. Awake also replaces any defaultAccessoryInfo value that
@@ -133,10 +133,12 @@ public class AccessoryPlacement : MonoBehaviour {
             // Each inner list holds the fields of one row, in file order.
             List<string> dataLine = DataContent[i];
 
-            // Five fields are expected, which gives a last index of 4. This check only logs the
-            // problem, and parsing of the row goes on afterwards.
+            // Five fields are expected, which gives a last index of 4. A longer row is only
+            // logged and parsed; a shorter one is logged and skipped.
             if ((dataLine.Count - 1) != 4)
             { Debug.Log("AccessoryPlacement :: AccessoryData list for character " + dataLine[0] + " is too long or too short"); }
+            if (dataLine.Count < 5)
+            { continue; }
 
             // Get Character Type
             CharacterManager.CharacterType currentCharType = (CharacterManager.CharacterType)System.Enum.Parse(typeof(CharacterManager.CharacterType), dataLine[0]);
@@ -241,7 +243,8 @@ public class AccessoryPlacement : MonoBehaviour {
         float x, y, z;
         // The three components must all parse, or the Default vector is returned. Parts after the
         // third are ignored, so "1,2,3,4" gives (1,2,3).
-        if (float.TryParse(Split[0], out x) && float.TryParse(Split[1], out y) && float.TryParse(Split[2], out z))
+        System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+        if (float.TryParse(Split[0], System.Globalization.NumberStyles.Float, invariant, out x) && float.TryParse(Split[1], System.Globalization.NumberStyles.Float, invariant, out y) && float.TryParse(Split[2], System.Globalization.NumberStyles.Float, invariant, out z))
         { return new Vector3(x, y, z); }
         else
         {

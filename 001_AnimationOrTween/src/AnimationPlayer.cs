@@ -41,13 +41,13 @@ public class AnimationPlayer : MonoBehaviour {
 
 	public void Play()
 	{
+		// The object is activated first, so the children's animations start while active.
+		gameObject.SetActive(true);
 		for(int i = 0; i < transform.childCount; i++)
 		{
 			GameObject child = transform.GetChild(i).gameObject;
 			child.GetComponent<Animation>().Play();
 		}
-		// The object is activated after Play is called on the children.
-		gameObject.SetActive(true);
 		playing = true;
 	}
 }

@@ -103,13 +103,14 @@ public class CardController : GenericGuiScreen
 		Vector2 a = new Vector2( _cards[index].transform.position.x, _cards[index].transform.position.z ) ;
 		Vector2 b = new Vector2( _cards[HoveredCardIndex].transform.position.x, _cards[HoveredCardIndex].transform.position.z );
 		// Direction comes from world x, comparing the clicked card with the hovered one.
+		short direction;
 		if( a.x < b.x ) {
-			_rotationDirection = 1;
+			direction = 1;
 		}
 		else {
-			_rotationDirection = -1;
+			direction = -1;
 		}
-		rotate( ( short ) _rotationDirection );
+		rotate( direction );
 	}
 	
 	private void updatePosition() {

@@ -276,8 +276,8 @@ public class Character : MonoBehaviour
 
     private void LoadAccessory(CharacterManager.AcccessoryType _accessory)
     {
-        // None removes every accessory object and nulls the fields. SaveCharacterData still runs
-        // below.
+        // None removes every accessory object, nulls the fields and resets the types.
+        // SaveCharacterData still runs below.
         if (_accessory == CharacterManager.AcccessoryType.None)
         {
                 if (accessoryFace != null)
@@ -295,6 +295,7 @@ public class Character : MonoBehaviour
                         UnloadAccessory(accessoryBoth);
                         accessoryBoth = null;
                     }
+                    currFaceAccType = currHeadAccType = currBothAccType = CharacterManager.AcccessoryType.None;
         }
         else
         {
@@ -407,6 +408,7 @@ public class Character : MonoBehaviour
             }
         }
         // Every load path, including a request for an item that is already worn, ends with a save.
+        UpdateGender();
         SaveCharacterData();
     }
 
@@ -542,11 +544,12 @@ public class Character : MonoBehaviour
             currBothAccType = CharacterManager.AcccessoryType.None;
         }
 
+        UpdateGender();
         SaveCharacterData();
     }
 
     /// <summary>
-    /// Unlike the None path of LoadAccessory, this resets the type fields as well, and then saves.
+    /// Like the None path of LoadAccessory, this resets the type fields as well, and then saves.
     /// </summary>
     public void UnloadAllAccessories()
     {
@@ -566,6 +569,7 @@ public class Character : MonoBehaviour
             currBothAccType = CharacterManager.AcccessoryType.None;
         }
 
+        UpdateGender();
         SaveCharacterData();
     }
 
@@ -757,10 +761,12 @@ public class Character : MonoBehaviour
             {
                 MouthSelect(charMouth);
                Material[] materials = mouthRenderer.materials;
+                CharacterManager.MouthType prevMouth = currMouth;
                 for (int i = 0; i < materials.Length; i++)
                 {
-                    // The offset is written only when the mouth shape changes. Asking again for
-                    // the current shape leaves the materials untouched.
+                    // The offset is written only when the mouth shape changes, to every material.
+                    // Asking again for the current shape leaves the materials untouched.
+                    currMouth = prevMouth;
                     if (_bigSmile == true)
                     {
                         if (currMouth != CharacterManager.MouthType.BigSmile)

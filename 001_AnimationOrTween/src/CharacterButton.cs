@@ -123,7 +123,7 @@ public class CharacterButton : MonoBehaviour
 		{
 			activeObject.SetActive(false);
 			useButton.SetActive(true);
-			buyButton.SetActive(true);
+			buyButton.SetActive(false);
 			coinObject.SetActive(false);
 			levelText.enabled = false;
 			lockedObject.SetActive(false);

@@ -221,7 +221,7 @@ public class CharacterManager : MonoBehaviour {
 			}
 			else
 			{
-				Debug.Log("CharacterManager :: Index for "+button.Name+" in CharactersList is not an integer");
+				Debug.Log("CharacterManager :: Index for "+eachRow[1]+" in CharactersList is not an integer");
 			}
 			button.AttachNinjasUI(ninjasUI);
 			button.AttachCharacter(character);

@@ -57,14 +57,14 @@ public class CharacterMeasurer : MonoBehaviour
 			GameObject sphere = (GameObject)GameObject.CreatePrimitive(PrimitiveType.Cube);
 			sphere.transform.localScale = headMesh.bounds.size;
 			sphere.transform.parent = neck;
-			sphere.transform.localPosition = bound.center - head.transform.position;
+			sphere.transform.position = bound.center;
 			sphere.GetComponent<Renderer>().material.shader = shader;
 			sphere.GetComponent<Renderer>().material.color = new Color(0.2f, 0.2f, 0.8f, 0.3f);
 
 			GameObject line = (GameObject)GameObject.CreatePrimitive(PrimitiveType.Cube);
 			// A thin red slab at head-top height, offset from the child's position.
 			line.transform.localScale = new Vector3(1.0f, 0.01f, 1.0f);
-			line.transform.localPosition = child.transform.localPosition + new Vector3(0, ext.y, 0);
+			line.transform.position = new Vector3(child.transform.position.x, ext.y, child.transform.position.z);
 			line.GetComponent<Renderer>().material.color = new Color(1.0f, 0.0f, 0.0f, 0.3f);
 		}
 	}

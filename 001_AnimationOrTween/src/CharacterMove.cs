@@ -20,13 +20,15 @@ public class CharacterMove : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Each call turns 10 degrees; the value is not wrapped.
+	/// Each call turns 10 degrees from the current facing; the value is not wrapped.
 	/// </summary>
 	public void UpdatePositionLeft() {
+		playerEulerAngles = this.transform.eulerAngles;
 		playerEulerAngles.y += 10f;
 		this.transform.eulerAngles = playerEulerAngles;
 	}
 	public void UpdatePositionRight() {
+		playerEulerAngles = this.transform.eulerAngles;
 		playerEulerAngles.y -= 10f;
 		this.transform.eulerAngles = playerEulerAngles;
 	}

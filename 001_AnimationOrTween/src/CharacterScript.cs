@@ -240,6 +240,10 @@ public class CharacterScript : MonoBehaviour
 				// does not destroy it too.
 				this.accessory.transform.parent = transform;
 			}
+			// The head and weapons hang on the old body's bones, so they are moved off it too.
+			if( head ) { head.transform.parent = transform; }
+			if( weapon ) { weapon.transform.parent = transform; }
+			if( weaponOther ) { weaponOther.transform.parent = transform; }
 			
 			if( body )
 			{
@@ -268,6 +272,7 @@ public class CharacterScript : MonoBehaviour
 			modelAnimator.SetBool( "Flipped", _flipped );
 			
 			AttachHeadToBody();
+			AttachWeaponToBody();
 		}
 	}
 	
@@ -545,6 +550,7 @@ public class CharacterScript : MonoBehaviour
 		{
 			if( currMouth != p_eMouth )
 			{
+				currMouth = p_eMouth;
 				int iActualMouth = ( int) p_eMouth;
 				Transform mouthTransform = head.transform.Find( "mesh_mouth" );
 				if( mouthTransform )
@@ -1102,16 +1108,17 @@ public class CharacterScript : MonoBehaviour
 			// do moving
 			if( isMoving )
 			{
-				// moveSpeed is added once per frame here. The move snaps to destPos when the
-				// remaining squared distance is under one squared step, so it never overshoots.
-				if( ( destPos - transform.localPosition ).sqrMagnitude < moveSpeed.sqrMagnitude )
+				// moveSpeed is per second, so one frame's step is moveSpeed * deltaTime. The move snaps
+				// to destPos when the remaining squared distance is under one squared step, so it
+				// never overshoots.
+				if( ( destPos - transform.localPosition ).sqrMagnitude < ( moveSpeed * Time.deltaTime ).sqrMagnitude )
 				{
 					transform.localPosition = destPos;
 					isMoving = false;
 				}
 				else
 				{
-					transform.localPosition += moveSpeed;
+					transform.localPosition += moveSpeed * Time.deltaTime;
 				}
 			}
 			else if( isFalling )
@@ -1164,7 +1171,7 @@ public class CharacterScript : MonoBehaviour
 	static public AvatarTypes NextAvatar( AvatarTypes p_eType )
 	{
 		AvatarTypes nextAvatar = (AvatarTypes) ( (int) p_eType + 1 );
-		if( nextAvatar == AvatarTypes.AT_None )
+		if( nextAvatar > AvatarTypes.AT_NinjaGame2 )
 		{
 			nextAvatar = AvatarTypes.AT_None;
 		}
@@ -1177,7 +1184,7 @@ public class CharacterScript : MonoBehaviour
 		AvatarTypes previousAvatar;
 		if( p_eType == AvatarTypes.AT_None)
 		{
-			previousAvatar = ( AvatarTypes.AT_None - 1);
+			previousAvatar = AvatarTypes.AT_NinjaGame2;
 		}
 		else
 		{
@@ -1213,12 +1220,12 @@ public class CharacterScript : MonoBehaviour
 		if( bodyType != AvatarTypes.AT_None )
 		{
 			// The head's local height only counts when a body is loaded. The extra head height
-			// comes from headHeights indexed by the head type.
+			// comes from headHeights indexed by the head type; types past its end add none.
 			height = head.transform.localPosition.y;
 		}
 		
 		float headHeight = 0.0f;
-		if( headType != AvatarTypes.AT_None )
+		if( headType != AvatarTypes.AT_None && (int)headType < headHeights.Length )
 		{
 			headHeight = headHeights[(int)headType];
 		}

@@ -118,11 +118,7 @@ public class DialogueUI: MonoBehaviour
 	string Description_NA = "nadesc";
 
 	string LevelText = "level";
-	/// <summary>
-	/// The key includes a trailing semicolon, and ';' is the field separator of the text resource,
-	/// so no parsed row key can contain it and this lookup only ever logs "key not found".
-	/// </summary>
-	string CoinText = "coins;";
+	string CoinText = "coins";
 	string NoPowerup = "nopowerup";
 	string NoneUnlocked = "noneunlocked";
 	string OnnTitle = "title";
@@ -196,8 +192,7 @@ public class DialogueUI: MonoBehaviour
 		for (int i = 0; i < dialogueText.Count; i++) {
 			List<string> strings = dialogueText[i];
 
-			// A duplicate key is logged but Add still runs, so Dictionary.Add throws
-			// ArgumentException on a repeat and the rows after it are never loaded.
+			// A duplicate key is logged and the later row replaces the earlier one.
 			if ( uitext_EN.ContainsKey (strings [0]) ) {
 				Debug.Log("DialogueUI :: duplicate english key " + strings [0]);
 			}
@@ -206,8 +201,8 @@ public class DialogueUI: MonoBehaviour
 				Debug.Log("DialogueUI :: duplicate french key " + strings [0]);
 			}
 
-			uitext_EN.Add (strings[0], strings[1]);
-			uitext_FR.Add (strings[0], strings[2]);
+			uitext_EN[strings[0]] = strings[1];
+			uitext_FR[strings[0]] = strings[2];
 		}
 	}
 

@@ -59,7 +59,7 @@ public class FightData
                 string textCopy = value.Substring(value.Length - 140);
                 int indexOfNextWhitespace = textCopy.IndexOf(" ");
                 if (indexOfNextWhitespace > -1 && indexOfNextWhitespace + 1 < textCopy.Length)
-                    textCopy = textCopy.Substring(indexOfNextWhitespace);
+                    textCopy = textCopy.Substring(indexOfNextWhitespace + 1);
 
                 _strLastStatement = "... " + textCopy;
             }
@@ -215,14 +215,16 @@ public class FightData
             if (p_bOutgoing) strColor = RED_COLOR;
             else strColor = GREEN_COLOR;
 
-            // Traps marked -1 are skipped. A trap hit here only colours the text and counts a
-            // stat; it never sets CR_TrapWord.
+            // Traps marked -1 are skipped. A trap hit sets CR_TrapWord; the opponent's count only
+            // grows on incoming messages.
             if (m_aTrapStatus[iTrap] > -1)
             {
                 string strActiveTrap = m_Word.m_sTrapWords[iTrap];
                 if (m_Word.FindFullWord(strActiveTrap, ref o_sFormattedString, strColor))
                 {
-                    Stats.TrapWordsUsedByOpponent++;
+                    iReturnValue |= (int)CheckResults.CR_TrapWord;
+                    o_lCaughtTraps.Add(strActiveTrap);
+                    if (!p_bOutgoing) Stats.TrapWordsUsedByOpponent++;
                 }
             }
         }
@@ -252,14 +254,13 @@ public class FightData
 
         for (int iTrap = 0; iTrap < m_Word.m_sTrapWords.Count; ++iTrap)
         {
-            // Skipped traps still let an earlier entry take its " / ", so the string can end with
-            // a separator when the last trap is nullified.
+            // Skipped traps add no " / ", since it only goes before a listed trap.
             if (m_aTrapStatus[iTrap] < 0)
                 continue;
 
-            strValue += m_Word.m_sTrapWords[iTrap];
-            if (iTrap < m_Word.m_sTrapWords.Count - 1)
+            if (strValue.Length > 0)
                 strValue += " / ";
+            strValue += m_Word.m_sTrapWords[iTrap];
         }
 
         return strValue;
@@ -279,9 +280,8 @@ public class FightData
             {
                 m_bUsingNumbers = true;
             }
-            // [!-~] is the whole printable ASCII range from '!' to '~', so letters and digits also
-            // set this flag.
-            if (!m_bUsingPunctuation && Regex.IsMatch(p_sMessage, "[!-~]"))
+            // ASCII punctuation: the printable range from '!' to '~' without letters and digits.
+            if (!m_bUsingPunctuation && Regex.IsMatch(p_sMessage, "[!-/:-@\\[-`{-~]"))
             {
                 m_bUsingPunctuation = true;
             }

@@ -103,8 +103,7 @@ public class FightGameMode : MonoBehaviour {
 	Vector3 startContainerPosition = Vector3.zero;
 
 	/// <summary>
-	/// Sets the backing field and the coins label together. Code in this class writes
-	/// coinsCollected directly, so the label changes only through this setter.
+	/// Sets the backing field and the coins label together.
 	/// </summary>
 	int CoinsCollected
 	{
@@ -514,7 +513,7 @@ public class FightGameMode : MonoBehaviour {
 			
 			playerHealth = MAX_HP;
 			refreshHeartsUI();
-			coinsCollected = 0;
+			CoinsCollected = 0;
 			coinsSpawned = 0;
 			ninjasDefeated = 0;
 			longestStreak = 0;
@@ -742,7 +741,7 @@ public class FightGameMode : MonoBehaviour {
 		if(currentGameState == eGameState.Win && coinsCollected > 65)
 		{
 			// cap the coins earned at 65
-			coinsSpawned = 65 - (coinsSpawned - coinsCollected);
+			coinsSpawned = 65 + (coinsSpawned - coinsCollected);
 			coinsCollected = 65;
 		}
 		
@@ -763,7 +762,7 @@ public class FightGameMode : MonoBehaviour {
 		switch(p_eType)
 		{
 			case Pickupable.PickupType.Coin:
-				++coinsCollected;
+				++CoinsCollected;
 				++Stats.TotalCoinsCollectedInNinjas;
 				break;
 			
@@ -784,7 +783,7 @@ public class FightGameMode : MonoBehaviour {
 				++coinsSpawned;
 				ManagerBase<PickupManager>.GetInstance().Spawn(Pickupable.PickupType.Coin, this.player.transform.position, "LostInNinjas");
 			}
-			coinsCollected = (int)(coinsCollected/2);
+			CoinsCollected = (int)(coinsCollected/2);
 			
 			comboStreak = 0;
 			++ninjasFinished;
@@ -818,16 +817,19 @@ public class FightGameMode : MonoBehaviour {
 	{
 		for(int i=0; i < MAX_HP; ++i)
 		{
-			hearts[i].enabled = (i < playerHealth);
+			hearts[i].enabled = (i >= MAX_HP - playerHealth);
 		}
 	}
 	
 	public void releaseNinja(int ninjaIndex)
 	{
-		// Clears the typing target only if it is the slot being released;
-		// needToGetNewNinjaEnemyIndex is left as it is.
+		// Clears the typing target only if it is the slot being released; the next key picks a
+		// target again.
 		if(currentNinjaEnemyIndex == ninjaIndex)
+		{
 			currentNinjaEnemyIndex = -1;
+			needToGetNewNinjaEnemyIndex = true;
+		}
 	}
 	
 	public bool gameStillGoing()

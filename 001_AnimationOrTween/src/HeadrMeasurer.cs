@@ -46,8 +46,8 @@ public class HeadrMeasurer : MonoBehaviour {
                 }
             }
 
-            // A child with no SkinnedMeshRenderer leaves head null and this line throws, ending
-            // the loop for the remaining children.
+            // A child with no SkinnedMeshRenderer has no head to measure and is skipped.
+            if (head == null) continue;
             Bounds bounds = head.bounds;
             Vector3 top = bounds.center + bounds.extents;
             float headsize = head.bounds.size.y;

@@ -97,9 +97,8 @@ public class HitEffectsScript : MonoBehaviour
 				}
 				else
 				{
-					// No return here, so the out-of-range frame is still stored and applied after
-					// Stop.
 					Stop();
+					return;
 				}
 			}
 			

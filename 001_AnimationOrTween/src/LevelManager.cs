@@ -94,14 +94,15 @@ public class LevelManager : MonoBehaviour {
 
     // Determins the amount of stars a player gets based off how many ninjas they have defeated
     public int DetermineStarsReward (int ninjasDefeated) {
-        // The reward is 1 star, or 2 while the star doubler is active.
+        // One star for every five ninjas defeated (one when none were), doubled while the star
+        // doubler is active.
         int starsToReturn = 1;
 
         // Determines the amount of stars reward
         if (ninjasDefeated != 0)
         {
             int numToRoundTo = (int)(Mathf.Round (ninjasDefeated / 5));
-            numToRoundTo = starsToReturn;
+            starsToReturn = numToRoundTo;
         }
 
         if (ninjaStarManager.NinjaStarDoubler) {

@@ -16,7 +16,8 @@ public class MainCameraPosition : MonoBehaviour {
     #region GAME STATES
     //---- GAME STATES
     public void MoveCamera (Vector3 EndPosition) {
-        // Each call starts its own coroutine; an earlier move is not stopped.
+        // An earlier move still running is stopped, so only this one writes the position.
+        StopAllCoroutines();
         StartCoroutine(MoveFromTo(mainCamera.transform, mainCamera.transform.position, EndPosition, moveSpeed));
     }
 

@@ -44,11 +44,13 @@ public class MainGameScreen : GenericGuiScreen
 		if (updateMode)
 		{
 			// The old mode exits and is deactivated before the new one is activated and
-			// initialised, so the two never run at the same time.
+			// initialised, so the two never run at the same time. A mode with no object here
+			// leaves none active.
 			if (currentGameModeObject != null)
 			{
 				currentGameModeObject.ExitMode();
 				currentGameModeObject.gameObject.SetActive(false);
+				currentGameModeObject = null;
 			}
 
 			switch (nextMode)
@@ -80,8 +82,11 @@ public class MainGameScreen : GenericGuiScreen
 
 
 			currentMode = nextMode;
-			currentGameModeObject.gameObject.SetActive(true);
-			currentGameModeObject.InitMode();
+			if (currentGameModeObject != null)
+			{
+				currentGameModeObject.gameObject.SetActive(true);
+				currentGameModeObject.InitMode();
+			}
 
 			updateMode = false;
 		}

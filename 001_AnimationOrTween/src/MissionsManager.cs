@@ -392,11 +392,12 @@ public class MissionsManager : MonoBehaviour
         {
             List<string> missionValue = missionsList[j];
 
-            // Rows with fewer than 7 or more than 9 fields are only logged, not skipped; the reads
-            // below still use indexes 6, 7 and 8, so a short row makes them throw.
-            if (missionValue.Count > 9 || missionValue.Count < 7)
+            // Rows with more than 9 fields are only logged; the reads below use indexes up to 8, so
+            // a row with fewer than 9 fields is logged and skipped.
+            if (missionValue.Count > 9 || missionValue.Count < 9)
             {
                 Debug.Log("MissionsManager :: Item list for " + missionValue[0] + " is too long or too short");
+                if (missionValue.Count < 9) continue;
             }
 
             // Title and description are read first so the parse-failure messages below can name
@@ -651,9 +652,6 @@ public class MissionsManager : MonoBehaviour
             mi.ItemEnum = list[i].Item;
             mi.MissionType = list[i].MissionType;
 
-            // The icon is chosen from itemButtonState, which is read before IncompleteState or
-            // CompleteState runs below.
-            UpdateIconMissionItem(list[i].Keyword, mi);
             FindDifficultyMissionItem(list[i].Difficulty, mi);
 
             if (list[i].Completed == false)
@@ -664,6 +662,9 @@ public class MissionsManager : MonoBehaviour
             {
                 mi.CompleteState();
             }         
+            // The icon is chosen from itemButtonState, so it is read after IncompleteState or
+            // CompleteState has set it.
+            UpdateIconMissionItem(list[i].Keyword, mi);
 
             newItem.SetActive(true);
             itemList.Add(newItem);

@@ -408,6 +408,7 @@ public class Ninja : MonoBehaviour
                     Destroy(tempSmokePrefab, smokeDisappearTime);
 
                     throwing = false;
+                    leaveTime = _leaveTime;
 
                     Debug.Log(this.transform.name + " is resetting to wait for spawn");
                     ninjaState = eNinjaState.Waiting;
@@ -422,10 +423,10 @@ public class Ninja : MonoBehaviour
                 }
 
                 // leaveTime (1 s) runs out before throwTime (1.5 s), but this branch needs
-                // throwing to be false, so after a smoke exit the ninja does not go on to fly
-                // away.
+                // throwing to be false and the ninja still leaving, so after a smoke exit the
+                // ninja does not go on to fly away.
                 leaveTime -= Time.deltaTime;
-                if (leaveTime <= 0 && !throwing)
+                if (leaveTime <= 0 && !throwing && ninjaState == eNinjaState.Leaving)
                 {
                     Debug.Log(this.transform.name + " is resetting to wait for spawn");
                     ninjaState = eNinjaState.FlyingAway;

@@ -968,7 +968,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode
 
     /// <summary>
     /// On a win the kept coins are capped at 65. coinsSpawned is adjusted so the uncollected amount
-    /// stays the same; e.g. spawned 90 and collected 70 gives 25 spawned and 65 collected.
+    /// stays the same; e.g. spawned 90 and collected 70 gives 85 spawned and 65 collected.
     /// </summary>
     public void FinishNinjaGame()
     {
@@ -976,7 +976,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode
         {
             if (coinsCollected > 65)
             {
-                coinsSpawned = 65 - (coinsSpawned - coinsCollected);
+                coinsSpawned = 65 + (coinsSpawned - coinsCollected);
                 coinsCollected = 65;
             }
         }
@@ -996,9 +996,9 @@ public class NinjasScriptDEPRECATED : GenericGameMode
         {
             l_cLetter = l_strInputString[i];
 
-            // This condition holds for every character, so each one counts as typed and correct;
-            // mistakes then take one back from lettersCorrect.
-            if(l_cLetter != ' ' || l_cLetter != '\n')
+            // Every character but a space or a newline counts as typed and correct; mistakes then
+            // take one back from lettersCorrect.
+            if(l_cLetter != ' ' && l_cLetter != '\n')
             {
                 lettersTyped++;
                 lettersCorrect ++;

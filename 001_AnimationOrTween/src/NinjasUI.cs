@@ -892,6 +892,8 @@ public class NinjasUI : MonoBehaviour {
 				TitleText.text = dialogueUI.profileNames[0];
                 Debug.Log("NinjasUI :: Dojo Profile Panel is active, profile names and descriptions are active");
             }
+            // Next goes on from the entry shown.
+            tutorialDescription_i = dialogueUI.profileNames.IndexOf(TitleText.text);
         }
 
         // if the dojo upgrades are active...

@@ -45,8 +45,8 @@ public class OnScreenKeyboardButton : MonoBehaviour {
             Debug.Log("OnScreenKeyboardButton :: key is missing feeback in inspector!");
         } else
         {
-            // When feedback is not assigned, feedbackAnim stays null, and pressing the key will
-            // throw in ResetBools.
+            // When feedback is not assigned, feedbackAnim stays null and the key shows no
+            // feedback.
             feedbackAnim = feedback.GetComponent<Animator>();
         }
         
@@ -116,7 +116,7 @@ public class OnScreenKeyboardButton : MonoBehaviour {
         {
             // A new flash starts only when none is running, so presses during the 0.25 s feedback
             // window get no extra feedback.
-            if (!animCorrectPlaying && !animIncorrectPlaying)
+            if (feedbackAnim != null && !animCorrectPlaying && !animIncorrectPlaying)
             {
                 ResetBools();
                 correctCo = StartCoroutine(ShowCorrectFeedback(0.25f));
@@ -124,7 +124,7 @@ public class OnScreenKeyboardButton : MonoBehaviour {
         }
         else
         {
-            if (!animCorrectPlaying && !animIncorrectPlaying)
+            if (feedbackAnim != null && !animCorrectPlaying && !animIncorrectPlaying)
             {
                 ResetBools();
                 incorrectCo = StartCoroutine(ShowIncorrectFeedback(0.25f));

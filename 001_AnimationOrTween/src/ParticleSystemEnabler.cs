@@ -7,7 +7,8 @@ public class ParticleSystemEnabler : MonoBehaviour {
 
     public void PlayPS ()
     {
-        // Clear removes the particles still alive, so each call restarts the effect fresh.
+        // Stop and Clear remove the particles still alive, so each call restarts the effect fresh.
+        ps.Stop();
         ps.Clear();
         if (!ps.isPlaying)
         {

@@ -122,10 +122,9 @@ public class Pickup : MonoBehaviour
 
 				if(waitTime <= 0.0f)  // Despawn or touch to pick up the coin
                 {
-					// When a coin's timer expires, OnMouseDown is called directly, so the coin is
-					// collected even without a tap.
+					// A coin whose timer expires untapped despawns.
 					if (currType != PickupsManager.PickupType.XP)
-						OnMouseDown();
+						currPickupState = PickupsManager.PickUpState.Dead;
 					else
 					{
 						currPickupState = PickupsManager.PickUpState.Dead;

@@ -83,10 +83,10 @@ public class PickupsManager : MonoBehaviour
     {
         int wordStreak = gameloop.GetWordStreakInRound();  //For considering word streak
 
-        // Streaks above 5 are capped at 5. A streak of 0 passes through unchanged.
+        // Streaks above 5 are capped at 5, and below 1 raised to 1.
         if (wordStreak > 5)  //coin cap and floor cap
             wordStreak = 5;
-        else if(wordStreak < 0)
+        else if(wordStreak < 1)
             wordStreak = 1;
 
         Spawn(PickupType.Coin, wordStreak); 
@@ -124,7 +124,7 @@ public class PickupsManager : MonoBehaviour
         //Cache the Coin Prefab - Contains Word Score
         if (NumSpawn <= 1)
         {
-            // A streak of 0 also lands here, giving a single-coin prefab with CoinCost 0.
+            // A streak of 1 lands here, giving the single-coin prefab.
             currCoinPickup = Instantiate(CoinPrefab1, StartPos, Quaternion.identity) as GameObject;
         }
         else if (NumSpawn == 2)

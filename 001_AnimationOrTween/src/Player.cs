@@ -637,9 +637,10 @@ public class Player : MonoBehaviour
         else
         {
             // A killing hit skips this branch: no flinch, no heart-loss sound and no
-            // survived-attack count.
+            // survived-attack count. A dash or attack under way is not cut short by the flinch.
             missionsManager.AttacksSurvived++;
-            playerState = ePlayerState.Flinch;
+            if (playerState != ePlayerState.Moving && playerState != ePlayerState.Attacking)
+                playerState = ePlayerState.Flinch;
             HeartLossAudioItem.PlaySound(audioManager.heartLoss1SoundClip);
         }
         // The hearts display is updated on both branches, including when health reaches 0.

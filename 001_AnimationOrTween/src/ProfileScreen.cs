@@ -23,7 +23,6 @@ public class ProfileScreen : GenericGuiScreen {
 	}
 
 	public void BackDojoMenuButtonPressed(){
-		// Leaving the profile clears all stats.
-		this.clearStats ();
+		gameMode.ShowScreen(DojoGameMode.Screens.MainMenu);
 	}
 }

@@ -267,9 +267,9 @@ public class SaveGameManager : MonoBehaviour
      */
     private void SaveGameStateToFile()
     {
-        // FileMode.Create truncates the old file before the new data is serialized. If
-        // serialization fails, the previous save is lost, not kept.
-        FileStream file = File.Open(saveGameFilePath, FileMode.Create);
+        // The data is serialized in memory first and written over the old file only when that
+        // succeeds, so a failed save keeps the previous one.
+        MemoryStream file = new MemoryStream();
         BinaryFormatter bn = new BinaryFormatter();
         // Every section is rebuilt from the managers' current values, so the file always holds a
         // complete snapshot.
@@ -302,17 +302,18 @@ public class SaveGameManager : MonoBehaviour
         try
         {
             bn.Serialize(file, currSaveData);
+            File.WriteAllBytes(saveGameFilePath, file.ToArray());
         }
         catch (Exception e)
         {
             Debug.LogError("Failed to serialize. Reason: " + e.Message);
+            return;
         }
         finally
         {
             file.Close();
         }
 
-        // This is logged even when Serialize threw and the error was reported above.
         Debug.Log("SaveGameManager :: save game successful.");
     }
 

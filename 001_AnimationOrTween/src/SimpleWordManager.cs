@@ -70,9 +70,9 @@ public class SimpleWordManager
             lineOfData = mytxtData2.ReadLine();
             if (lineOfData != null)
             {
-                // The duplicate check runs before lowercasing, so "Cat" and "cat" both get in.
-                // Only exact repeats are rejected and logged.
-                if (!selectedWordList.Contains(lineOfData))
+                // The duplicate check compares the lowercased line, so "Cat" and "cat" are one
+                // word; repeats are rejected and logged.
+                if (!selectedWordList.Contains(lineOfData.ToLower()))
                 {
                     lineOfData = lineOfData.ToLower();
                     selectedWordList.Add(lineOfData);
@@ -155,7 +155,7 @@ public class SimpleWordManager
             lineOfData = mytxtData2.ReadLine();
             if (lineOfData != null)
             {
-                if (!_selectedWordList.Contains(lineOfData))
+                if (!_selectedWordList.Contains(lineOfData.ToLower()))
                 {
                     lineOfData = lineOfData.ToLower();
                     _selectedWordList.Add(lineOfData);

@@ -324,6 +324,7 @@ public static class Stats
     {
         // Theme counts and the NinjasFlawless, NinjasFinished and letter counters are not cleared
         // here.
+        MissionsSkipped = 0;
         WordsBlob = string.Empty;
         TotalNinjaAttacks = 0;
         NinjaAttacksSurvived = 0;

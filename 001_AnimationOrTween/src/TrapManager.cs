@@ -129,11 +129,12 @@ public class TrapManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only marks each trap Dead. Each trap destroys itself on its next Update. The list is never
-    /// cleared here.
+    /// Drops the traps that have already destroyed themselves, then marks each other trap Dead.
+    /// Each trap destroys itself on its next Update.
     /// </summary>
     public void DestroyActiveTraps()
     {
+        activeTraps.RemoveAll(trap => trap == null);
         if (activeTraps.Count != 0)
         {
             for (int x = 0; x < activeTraps.Count; x++)

@@ -25,8 +25,7 @@ public class WordListUtilities
 		int currLength = wordList[0].Length; // assumed to be sorted already by length
 		int currCount = 0; 
 		int zeroDimensionCount = 0;
-		// Lengths are only recorded when the length changes, so the last run of equal-length words
-		// is never added to wLengths or wDimensions.
+		// Lengths are recorded when the length changes, and the last run after the loop.
 		for (int x = 0; x < wordList.Count; x++) {
 			if (wordList[x].Length == currLength) {
 				currCount++;
@@ -38,11 +37,13 @@ public class WordListUtilities
 				}
 				wLengths.Add(currLength);
 				wDimensions.Add(currCount);
-				currCount = 0;
+				currCount = 1;
 
 				currLength = wordList[x].Length;
 			}
 		}
+		wLengths.Add(currLength);
+		wDimensions.Add(currCount);
 
 		// shortest list of n-length words found
 		int lowestWordCount = int.MaxValue; // used for validity checking later

@@ -56,6 +56,10 @@ public class WordManager : ManagerBase<WordManager>
     {
         words = new Dictionary<string, Word>();
         categoryLists = new List<string>[categories.Length];
+        for (int i = 0; i < categories.Length; i++)
+        {
+            categoryLists[i] = new List<string>();
+        }
         ninjaWords = new List<string>();
         LoadNinjaWords();
         // The lists are created before LoadUFNWords, which adds words straight into them.
@@ -127,8 +131,8 @@ public class WordManager : ManagerBase<WordManager>
         do
         {
             line = reader.ReadLine();
-            // The duplicate check compares the line as read, before it is upper-cased.
-            if ((line != null) && !ninjaWords.Contains(line))
+            // The duplicate check compares the upper-cased line, as it is stored.
+            if ((line != null) && !ninjaWords.Contains(line.ToUpper()))
             {
                 line = line.ToUpper();
                 ninjaWords.Add(line);
@@ -211,12 +215,14 @@ public class WordManager : ManagerBase<WordManager>
 
         int newIndex = 0;
         string newNinjaWord = string.Empty;
-        // Keeps drawing from the window until it finds a word the caller has not used yet.
+        // Keeps drawing from the window until it finds a word the caller has not used yet, or
+        // takes a used one when the caller has used every word of the window.
+        bool allUsed = ninjaWords.GetRange(targetIndex - halfRange, 2 * halfRange).TrueForAll(p_lUsedWords.Contains);
         do
         {
             newIndex = UnityEngine.Random.Range(targetIndex - halfRange, targetIndex + halfRange);
             newNinjaWord = ninjaWords[newIndex];
-        } while (p_lUsedWords.Contains(newNinjaWord));
+        } while (!allUsed && p_lUsedWords.Contains(newNinjaWord));
         return newNinjaWord;
     } 
 

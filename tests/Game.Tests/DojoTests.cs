@@ -30,6 +30,7 @@ public class DojoTests
         Assert.Equal(500, Play.Get<CoinsManager>().CoinsUsedDojo);
         Assert.Contains("2_char_wrestlermale01", Play.Get<CoinsManager>().CoinPurchaseIDs);
         Assert.Equal(CharacterButtonUIState.Purchased, Wrestler.characterButtonState);
+        Assert.False(Wrestler.transform.Find("buyButton").gameObject.activeSelf);
         Assert.Contains("mission_8", Play.Get<MissionsManager>().MissionCompletedIds);
         Play.Start(Application.persistentDataPath);
         Assert.Contains("2_char_wrestlermale01", Play.Get<CoinsManager>().CoinPurchaseIDs);
@@ -75,8 +76,10 @@ public class DojoTests
         Play.Get<NinjaStarManager>().NinjaStarDoubler = true;
         Play.StartRound();
         Play.WinRound();
-        Assert.Equal("2", GameObject.Find("starsText").GetComponent<Text>().text);
-        Assert.Equal(2, Play.Get<NinjaStarManager>().PlayerNinjaStars);
+        int stars = 2 * (Play.Get<MissionsManager>().DefeatedNinjas / 5);
+        Assert.True(stars > 2);
+        Assert.Equal(stars.ToString(), GameObject.Find("starsText").GetComponent<Text>().text);
+        Assert.Equal(stars, Play.Get<NinjaStarManager>().PlayerNinjaStars);
     }
 
     [Fact]
@@ -98,6 +101,7 @@ public class DojoTests
         StartWith(5000, 15);
         Play.Run("press NinjasUI.CharacterSelectionButtonPressed", "press NinjasUI.AccessorySelectButtonPressed");
         foreach (int i in new[] { 1, 2, 12 }) Buy("AccessoryButton." + i);
+        Assert.False(Object.FindObjectsOfType<AccessoryButton>()[1].transform.Find("buyButton").gameObject.activeSelf);
         Play.Run("click AccessoryButton.1", "click AccessoryButton.2");
         Character character = Play.Get<Character>();
         Assert.Equal(AcccessoryType.TopHat, character.CharHeadAccType);

@@ -61,7 +61,7 @@ public class OlderSceneTests
     }
 
     [Fact]
-    public void NinjasLeftAloneTakeTheHeartsTheRoundIsLostAndLeavingClosesTheResults()
+    public void NinjasLeftAloneTakeTheHeartsTheRoundIsLostAndLeavingEndsTheRound()
     {
         Start();
         Play.Run("press MainGameScreen.FightButtonPressed", "seconds 40");
@@ -69,6 +69,7 @@ public class OlderSceneTests
         Assert.DoesNotContain(Object.FindObjectsOfType<Image>(), i => i.name.StartsWith("hearts") && i.enabled);
         Play.Run("press NinjasScriptDEPRECATED.ExitNinjaGame", "seconds 3");
         Assert.False(Active("endGameGui"));
+        Assert.False(Active("GameMode_NinjaGame"));
     }
 
     [Fact]
@@ -84,7 +85,11 @@ public class OlderSceneTests
     {
         Start();
         Play.Run("press MainGameScreen.ChangeGameMode GM_Dojo", "frames 2", "press DojoGameMode.ShowScreen Character", "frames 2");
+        // the player walks to the dojo's spot in a quarter of a second
+        Vector3 spot = new Vector3(1.7f, 0, 1);
+        Assert.True((Player.pos - spot).magnitude > 0.1f);
         Play.Run("press CharacterCard.1.OnPress", "seconds 2");
+        Assert.True((Player.pos - spot).magnitude < 0.01f);
         CardController carousel = GameObject.Find("characterCardController").GetComponent<CardController>();
         Assert.Equal(1, carousel.HoveredCardIndex);
         Assert.Equal(((CharacterCard)carousel.HoveredCard).AvatarType, Player.GetBodyType());
@@ -98,6 +103,10 @@ public class OlderSceneTests
         Play.Run("type " + Word(), "seconds 2", "press MainGameScreen.ChangeGameMode GM_Dojo", "frames 2", "press DojoGameMode.ShowScreen Profile");
         Assert.Equal("1", GameObject.Find("statLabels0").GetComponent<Text>().text);
         Assert.Equal("1", GameObject.Find("statLabels3").GetComponent<Text>().text);
+        // back goes to the menu and keeps the stats
+        Play.Run("press ProfileScreen.BackDojoMenuButtonPressed");
+        Assert.True(Active("MainMenu"));
+        Assert.Equal(1, Stats.TotalNinjasDefeated);
     }
 
     [Fact]

@@ -10,14 +10,16 @@ public class RoundTests
     static bool Active(string name) { return GameObject.Find(name) != null; }
 
     [Fact]
-    public void TypingTheTargetWordDefeatsItsNinjaAndItsDropsAreCollected()
+    public void TypingTheTargetWordDefeatsItsNinjaItsXpIsCollectedAndItsCoinOnlyWhenTapped()
     {
         Play.Start();
         Play.StartRound();
         Play.Run("type " + Play.Target, "seconds 4");
         Assert.Equal(1, Play.Get<GameLoop>().GetWordStreakInRound());
-        Assert.True(Play.Get<CoinsManager>().PlayerCoins > 0);
+        Assert.Equal(0, Play.Get<CoinsManager>().PlayerCoins);
         Assert.Equal(5, Play.Get<XpManager>().PlayerXPs);
+        Play.Run("type " + Play.Target, "seconds 1.5", "press Coin2(Clone).OnMouseDown");
+        Assert.True(Play.Get<CoinsManager>().PlayerCoins > 0);
     }
 
     [Fact]
@@ -29,6 +31,21 @@ public class RoundTests
         Play.Run("type " + word.Substring(0, 2) + "#", "type " + word.Substring(2));
         Assert.True(Play.TargetNinja.transform.Find("NinjaIncorrectWordLabel").gameObject.activeSelf);
         Assert.Equal(0, Play.Get<GameLoop>().GetWordStreakInRound());
+        // a wrong letter before the next word's hit lands: the hit still drops a coin worth its coins
+        Play.Run("seconds 2", "type " + Play.Target, "frames 2", "type #");
+        Assert.Equal(0, Play.Get<GameLoop>().GetWordStreakInRound());
+        Play.Run("seconds 1.5", "press Coin1(Clone).OnMouseDown");
+        Assert.True(Play.Get<CoinsManager>().PlayerCoins > 0);
+    }
+
+    [Fact]
+    public void AHitTakenWhileDashingDoesNotCutTheAttackShort()
+    {
+        Play.Start();
+        Play.StartRound();
+        Play.Run("type " + Play.Target, "frames 1", "press Player.TakeDamage 1", "seconds 2");
+        Assert.Equal(Player.MAX_HEARTS - 1, Play.Get<Player>().PlayerHealth);
+        Assert.Equal(5, Play.Get<XpManager>().PlayerXPs);
     }
 
     [Fact]
@@ -89,6 +106,9 @@ public class RoundTests
         Play.StartRound();
         Play.Run("seconds 60");
         Assert.Equal(GameLoop.eGameState.GameOverLose, Play.State);
+        // each ninja goes in a puff of smoke after its attack, and none flies away
+        Assert.Contains(Play.Log, line => line.Contains("SMOKE POOF"));
+        Assert.DoesNotContain(Play.Log, line => line.EndsWith("is flying away"));
         Assert.Equal(1, Play.Get<MissionsManager>().LoseRound);
         Assert.True(Active("LoseTitle"));
         Play.Run("press NinjasUI.MainMenuButtonPressed");

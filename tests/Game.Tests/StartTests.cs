@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -32,5 +33,18 @@ public class StartTests
         Play.StartRound();
         Assert.Equal("Oui", GameObject.Find("KeyboardPrefText").GetComponent<Text>().text);
         Assert.Contains(Play.Target, File.ReadAllLines(Path.Combine(Resources.Folder, "WordLists/French/0_wordlist_general1_small.txt")));
+    }
+
+    [Fact]
+    public void AccessoryPlacementsReadTheSameUnderACommaDecimalCulture()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        try
+        {
+            Play.Start(system: SystemLanguage.French);
+            Assert.Equal(0.1f, Play.Get<AccessoryPlacement>().GetAccessoryInfo(CharacterManager.CharacterType.KFuMale01, CharacterManager.AcccessoryType.TopHat).Position.y);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 }
