@@ -88,9 +88,10 @@ public class OlderSceneTests
         // the player walks to the dojo's spot in a quarter of a second
         Vector3 spot = new Vector3(1.7f, 0, 1);
         Assert.True((Player.pos - spot).magnitude > 0.1f);
-        Play.Run("press CharacterCard.1.OnPress", "seconds 2");
-        Assert.True((Player.pos - spot).magnitude < 0.01f);
         CardController carousel = GameObject.Find("characterCardController").GetComponent<CardController>();
+        // a press on the other side while the carousel turns is ignored
+        Play.Run("press CharacterCard.1.OnPress", "frames 1", "press CharacterCard." + (carousel.Cards.Count - 1) + ".OnPress", "seconds 2");
+        Assert.True((Player.pos - spot).magnitude < 0.01f);
         Assert.Equal(1, carousel.HoveredCardIndex);
         Assert.Equal(((CharacterCard)carousel.HoveredCard).AvatarType, Player.GetBodyType());
     }
