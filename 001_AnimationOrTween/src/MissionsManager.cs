@@ -394,7 +394,7 @@ public class MissionsManager : MonoBehaviour
 
             // Rows with more than 9 fields are only logged; the reads below use indexes up to 8, so
             // a row with fewer than 9 fields is logged and skipped.
-            if (missionValue.Count > 9 || missionValue.Count < 9)
+            if (missionValue.Count != 9)
             {
                 Debug.Log("MissionsManager :: Item list for " + missionValue[0] + " is too long or too short");
                 if (missionValue.Count < 9) continue;
