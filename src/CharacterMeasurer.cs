@@ -54,14 +54,14 @@ public class CharacterMeasurer : MonoBehaviour
 			float headSize = headMesh.bounds.size.y;
 			Debug.Log("Child " + i + ": " + child.gameObject.name + " | Neck:" + neckPos + " | Head: " + headSize + " | Total: " + (neckPos + headSize) + " |  Total2: " + ext.y + " | Bounds: " + bound);
 			
-			GameObject sphere = (GameObject)GameObject.CreatePrimitive(PrimitiveType.Cube);
+			GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Cube);
 			sphere.transform.localScale = headMesh.bounds.size;
 			sphere.transform.parent = neck;
 			sphere.transform.position = bound.center;
 			sphere.GetComponent<Renderer>().material.shader = shader;
 			sphere.GetComponent<Renderer>().material.color = new Color(0.2f, 0.2f, 0.8f, 0.3f);
 
-			GameObject line = (GameObject)GameObject.CreatePrimitive(PrimitiveType.Cube);
+			GameObject line = GameObject.CreatePrimitive(PrimitiveType.Cube);
 			// A thin red slab at head-top height, offset from the child's position.
 			line.transform.localScale = new Vector3(1.0f, 0.01f, 1.0f);
 			line.transform.position = new Vector3(child.transform.position.x, ext.y, child.transform.position.z);

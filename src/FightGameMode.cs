@@ -783,7 +783,7 @@ public class FightGameMode : MonoBehaviour {
 				++coinsSpawned;
 				ManagerBase<PickupManager>.GetInstance().Spawn(Pickupable.PickupType.Coin, this.player.transform.position, "LostInNinjas");
 			}
-			CoinsCollected = (int)(coinsCollected/2);
+			CoinsCollected = coinsCollected/2;
 			
 			comboStreak = 0;
 			++ninjasFinished;

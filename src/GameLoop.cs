@@ -572,9 +572,7 @@ public class GameLoop : MonoBehaviour
     /// </summary>
     public float GetPlayerOverallAccuracy(float prevAccuracy, float newAccuracy)
     {
-        float accumulated = prevAccuracy + newAccuracy;
-        float avg = accumulated / 2;
-        return avg;
+        return (prevAccuracy + newAccuracy) / 2;
     }
 
     /// <summary>
@@ -610,10 +608,7 @@ public class GameLoop : MonoBehaviour
             return 0.0f;
         }
 
-        float floatWordsTyped = (float)wordsTyped;
-        float floatErrors = (float)errors;
-
-        float decimalAccuracy = floatErrors/floatWordsTyped;
+        float decimalAccuracy = (float)errors / wordsTyped;
 
         float accu = (1.0f - decimalAccuracy) * 100;
 

@@ -56,14 +56,14 @@ public class LevelManager : MonoBehaviour {
     //returns a number for the current index for the user based upon thier level 
     private int GetLevelIndex() {
         
-        // Levels above 14 all use entry 15, so levelInfo must have at least 16 entries.
-        if (CurrLevel <= 14)
+        // Levels from MAX_LEVEL up all use entry MAX_LEVEL, so levelInfo must have at least MAX_LEVEL + 1 entries.
+        if (CurrLevel < MAX_LEVEL)
         {
             index = CurrLevel;
         }
         else
         {
-            index = 15;
+            index = MAX_LEVEL;
         }
         
         return index;

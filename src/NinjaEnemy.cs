@@ -134,10 +134,10 @@ public class NinjaEnemy
 
 			Vector3 playerDiff = newPos - thePlayer.transform.localPosition;
 			// Keeps at least 1.8 units from the player by pushing the actor back onto that circle.
-			if (playerDiff.sqrMagnitude < (1.8f * 1.8f))
+			if (playerDiff.sqrMagnitude < FightGameMode.ATTACK_DIST_SQR)
 			{
 				playerDiff.Normalize();
-				playerDiff *= 1.8f;
+				playerDiff *= FightGameMode.ATTACK_DIST;
 				newPos = thePlayer.transform.localPosition + playerDiff;
 				actor.transform.localPosition = newPos;
 			}
@@ -176,7 +176,7 @@ public class NinjaEnemy
 					{
 						delayAttack = false;
 						//if its close enough start the attack
-						if ((newPos - thePlayer.transform.localPosition).sqrMagnitude <= (1.8f * 1.8f))
+						if ((newPos - thePlayer.transform.localPosition).sqrMagnitude <= FightGameMode.ATTACK_DIST_SQR)
 						{
 							moveToState(eNinjaState.Attacking);
 							Debug.Log("Ninja '" + ninjaName + "' is now attacking");
@@ -194,7 +194,7 @@ public class NinjaEnemy
 				{
 					newPos += moveVelocity * Time.deltaTime;
 					Vector3 playerDiff = newPos - thePlayer.transform.localPosition;
-					if (playerDiff.sqrMagnitude <= (1.8f * 1.8f))
+					if (playerDiff.sqrMagnitude <= FightGameMode.ATTACK_DIST_SQR)
 					{
 						playerDiff.Normalize();
 						// The ninja stops at 1.79, just inside the 1.8 reach, so the later <=
@@ -232,9 +232,9 @@ public class NinjaEnemy
 				//set movement direction
 				Vector3 velocityDiff = thePlayer.transform.localPosition - newPos;
 				velocityDiff.Normalize();
-				// Approach speed depends on the timer. It is 2.5 at GameTimer 45, 2.0 at 22.5 and
-				// 1.5 at 0, and drops below 1.5 above 45.
-				velocityDiff = velocityDiff * (1.5f + 1.0f * (1.0f - fightGameMode.GameTimer / 45.0f));
+				// Approach speed depends on the timer. It is 1.5 at GameTimer 45, 2.0 at 22.5 and
+				// 2.5 at 0, and drops below 1.5 above 45.
+				velocityDiff = velocityDiff * (FightGameMode.MIN_MOVE_SPEED + (FightGameMode.MAX_MOVE_SPEED - FightGameMode.MIN_MOVE_SPEED) * (1.0f - fightGameMode.GameTimer / FightGameMode.MAX_GAME_TIME));
 				moveVelocity = velocityDiff;
 				actor.StopAnim("Fall");
 				//game ended

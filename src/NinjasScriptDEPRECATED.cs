@@ -661,7 +661,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode
                             Vector3 moveVec = player.transform.localPosition - l_vCurrPos;
                             moveVec.Normalize();
                             // Speed grows with elapsed time, as laid out at MAX_MOVE_SPEED.
-                            moveVec *= (2.5f - MIN_MOVE_SPEED) * ( 1.0f - gameTimer / MAX_GAME_TIME) + MIN_MOVE_SPEED;
+                            moveVec *= (MAX_MOVE_SPEED - MIN_MOVE_SPEED) * ( 1.0f - gameTimer / MAX_GAME_TIME) + MIN_MOVE_SPEED;
 
                             l_cCurrNinja.moveVelocity = moveVec;
 
@@ -827,7 +827,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode
                     {
                         Vector3 l_vCurrPos = l_cCurrNinja.actor.transform.localPosition;
 
-                        l_cCurrNinja.moveVelocity += (Time.deltaTime * new Vector3(0, -12f, 0));
+                        l_cCurrNinja.moveVelocity += (Time.deltaTime * FightManager.GRAVITY);
                         l_vCurrPos += l_cCurrNinja.moveVelocity * Time.deltaTime;
 
                         if (l_vCurrPos.y < FightManager.STANDING_HEIGHT)
