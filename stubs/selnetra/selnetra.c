@@ -1,4 +1,4 @@
-/* Stand-in for the native in-app payment and try-and-buy SDK that 002_Welrabex/src/SelneTra.cs wraps.
+/* Stand-in for the native in-app payment and try-and-buy SDK that src/Welrabex/SelneTra.cs wraps.
  * It answers unpaid: create succeeds with any key and checks none, the game is locked (not bought), the trial
  * gives no unlock product for its first three rounds and the unlock product after that, opening the store
  * changes nothing, and no payment succeeds unless a test's own call, selnetra_stub_set_payment (which the
