@@ -54,12 +54,12 @@ public class CharacterMeasurer : MonoBehaviour
 			float headSize = headMesh.bounds.size.y;
 			Debug.Log("Child " + i + ": " + child.gameObject.name + " | Neck:" + neckPos + " | Head: " + headSize + " | Total: " + (neckPos + headSize) + " |  Total2: " + ext.y + " | Bounds: " + bound);
 			
-			GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Cube);
-			sphere.transform.localScale = headMesh.bounds.size;
-			sphere.transform.parent = neck;
-			sphere.transform.position = bound.center;
-			sphere.GetComponent<Renderer>().material.shader = shader;
-			sphere.GetComponent<Renderer>().material.color = new Color(0.2f, 0.2f, 0.8f, 0.3f);
+			GameObject headObj = GameObject.CreatePrimitive(PrimitiveType.Cube);
+			headObj.transform.localScale = headMesh.bounds.size;
+			headObj.transform.parent = neck;
+			headObj.transform.position = bound.center;
+			headObj.GetComponent<Renderer>().material.shader = shader;
+			headObj.GetComponent<Renderer>().material.color = new Color(0.2f, 0.2f, 0.8f, 0.3f);
 
 			GameObject line = GameObject.CreatePrimitive(PrimitiveType.Cube);
 			// A thin red slab at head-top height, offset from the child's position.

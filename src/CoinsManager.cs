@@ -100,7 +100,7 @@ public class CoinsManager : MonoBehaviour
 	/// </summary>
 	public void AddPlayerCoins(int cost) {
 
-		PlayerCoins += cost; // adds coins to playserCoins
+		PlayerCoins += cost; // adds coins to PlayerCoins
 		TotalCoins += cost;
 		
 		// check mission completion
@@ -108,7 +108,7 @@ public class CoinsManager : MonoBehaviour
 	} // AddPlayerCoins
 
 	public void DebugAddPlayerCoins(int num) {
-		PlayerCoins += num; // adds coins to playserCoins
+		PlayerCoins += num; // adds coins to PlayerCoins
 		TotalCoins += num;
 
 		ninjasUI.UpdateCoinText();

@@ -73,19 +73,16 @@ public class LevelManager : MonoBehaviour {
     public int GetXPtoNextLevel() {
         index = GetLevelIndex();
         LevelDataInfo levelDataTemp = levelInfo[index];
-        int testing = levelDataTemp.GetXPtoLevel(index);
-
-        return testing;
+        return levelDataTemp.GetXPtoLevel(index);
     }
 
     public bool CheckXPLevel() {
         index = GetLevelIndex(); 
-        LevelDataInfo levelDataTemp = levelInfo[index];
-        int test =  GetXPtoNextLevel();
+        int xpToNextLevel = GetXPtoNextLevel();
 
         // True only when the player's XP has reached the requirement and the level is below
         // MAX_LEVEL.
-        if (test <= xpManager.PlayerXPs && CurrLevel < MAX_LEVEL) {
+        if (xpToNextLevel <= xpManager.PlayerXPs && CurrLevel < MAX_LEVEL) {
             return true;
         }
 

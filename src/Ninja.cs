@@ -123,7 +123,7 @@ public class Ninja : MonoBehaviour
     bool hasDoneAttackOnPlayer = false;
     bool canAttackPlayer = true;
     bool throwLeaveSmoke = true;
-    bool canBeDefated = true;
+    bool canBeDefeated = true;
 
     float ninjaGravity = -10.0f;
     float attackRange = 1.25f;
@@ -352,11 +352,11 @@ public class Ninja : MonoBehaviour
             }
             else if (ninjaState == eNinjaState.Defending)
             {
-                // canBeDefated makes the flinch sound play once even if defeatNinja is called
+                // canBeDefeated makes the flinch sound play once even if defeatNinja is called
                 // again. defeatNinja ignores calls while already Defending.
-                if (canBeDefated)
+                if (canBeDefeated)
                 {
-                    canBeDefated = false;
+                    canBeDefeated = false;
                     Debug.Log(this.transform.name + " is defending");
                     PlaySound(NinjaAnimations.flinch);
                     ninjaState = eNinjaState.BeingThrown;
@@ -645,7 +645,7 @@ public class Ninja : MonoBehaviour
         {
             Debug.Log("Ninja '" + this.gameObject.transform.name + "' is Defeated.");
             ninjaState = eNinjaState.Defending;
-            canBeDefated = true;
+            canBeDefeated = true;
         }
     }
 

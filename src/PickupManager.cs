@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Spawns and tracks pickups; num holds live counts indexed by PickupType (0 XP, 1 Coin).
+/// Spawns and tracks pickups; liveCounts holds live counts indexed by PickupType (0 XP, 1 Coin).
 /// </summary>
 public class PickupManager : ManagerBase<PickupManager> {
   private List<Pickupable> pickupables;
@@ -12,7 +12,7 @@ public class PickupManager : ManagerBase<PickupManager> {
   private string[] resourceNames = { "XPPrefab", "CoinPrefab" };
   public Vector2 xBounds;
   private Vector3 offset = new Vector3(0f, 0f, 0.5f);
-  private int[] num = new int[2];
+  private int[] liveCounts = new int[2];
 
   private void Start() {
     pickupables = new List<Pickupable>();
@@ -20,8 +20,8 @@ public class PickupManager : ManagerBase<PickupManager> {
 
   public void OnHit(Vector3 p_vPos, string p_strSpawnerID) {
     // Upper bound is exclusive, so each hit drops 0 to 3 coins.
-    int num = UnityEngine.Random.Range(0, 4);
-    for (int i = 0; i < num; i++) {
+    int coinCount = UnityEngine.Random.Range(0, 4);
+    for (int i = 0; i < coinCount; i++) {
       Spawn(Pickupable.PickupType.Coin, p_vPos, p_strSpawnerID);
     }
   }
@@ -32,7 +32,7 @@ public class PickupManager : ManagerBase<PickupManager> {
     pickupables.Add(pickupable);
     pickupable.Launch(p_vPos + offset, 3, p_strSpawnerID);
     // Counted at spawn, decremented in Update when the pickup dies.
-    num[(int)p_eType] += 1;
+    liveCounts[(int)p_eType] += 1;
   }
 
   private void Update() {
@@ -41,7 +41,7 @@ public class PickupManager : ManagerBase<PickupManager> {
       if (pickupables[i].currState == Pickupable.State.Dead) {
         Pickupable pickupable = pickupables[i];
         pickupables.Remove(pickupable);
-        num[(int)pickupable.type] -= 1;
+        liveCounts[(int)pickupable.type] -= 1;
         Destroy(pickupable.gameObject);
       }
     }    
@@ -59,12 +59,12 @@ public class PickupManager : ManagerBase<PickupManager> {
         pickupables.Remove(pickupable);
         Destroy(pickupable.gameObject);
       }
-      num[0] = 0;
-      num[1] = 0;
+      liveCounts[0] = 0;
+      liveCounts[1] = 0;
     }
   }
 
   public int NumAvailable(Pickupable.PickupType p_eType) {
-    return num[(int)p_eType];
+    return liveCounts[(int)p_eType];
   }
 }

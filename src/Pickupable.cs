@@ -99,13 +99,13 @@ public class Pickupable : MonoBehaviour {
       case State.Flashing:
         timer -= Time.deltaTime;
         // Elapsed flash time plus one, squared, times five: the alpha sine speeds up as time runs
-        // out, e.g. at 1s elapsed num is 20, at 2s it is 45.
-        float num = flashingTime - timer;
-        num++;
-        num *= num;
-        num *= 5;
+        // out, e.g. at 1s elapsed phase is 20, at 2s it is 45.
+        float phase = flashingTime - timer;
+        phase++;
+        phase *= phase;
+        phase *= 5;
         Color color = gameObject.GetComponentInChildren<Renderer>().material.color;
-        color.a = Mathf.Sin(num);
+        color.a = Mathf.Sin(phase);
         gameObject.GetComponentInChildren<Renderer>().material.color = color;
         // Dead only hides the mesh; the object stays until PickupManager removes it.
         if (timer <= 0f) {

@@ -63,11 +63,11 @@ public class SimpleWordManager
             folder = "WordLists/French/" + wordList;
         }
         TextAsset mytxtData = Resources.Load(folder) as TextAsset;
-        StringReader mytxtData2 = new StringReader(mytxtData.text);
+        StringReader reader = new StringReader(mytxtData.text);
         string lineOfData = null;
         do
         {
-            lineOfData = mytxtData2.ReadLine();
+            lineOfData = reader.ReadLine();
             if (lineOfData != null)
             {
                 // The duplicate check compares the lowercased line, so "Cat" and "cat" are one
@@ -148,11 +148,11 @@ public class SimpleWordManager
         }
 
         TextAsset mytxtData = Resources.Load(languageFolder + wordList + wordListSize) as TextAsset;
-        StringReader mytxtData2 = new StringReader(mytxtData.text);
+        StringReader reader = new StringReader(mytxtData.text);
         string lineOfData = null;
         do
         {
-            lineOfData = mytxtData2.ReadLine();
+            lineOfData = reader.ReadLine();
             if (lineOfData != null)
             {
                 if (!_selectedWordList.Contains(lineOfData.ToLower()))

@@ -640,10 +640,10 @@ public class WordListsManager : MonoBehaviour
     {
         int result = 0;
         int separator = keyword.IndexOf('_');
-        string num = separator > 0 ? keyword.Substring(0, separator) : keyword.Substring(0,1);
-        bool val = int.TryParse(num, out result);
+        string indexText = separator > 0 ? keyword.Substring(0, separator) : keyword.Substring(0,1);
+        bool parsed = int.TryParse(indexText, out result);
 
-        if(val)
+        if(parsed)
         {
             return result;
         }
