@@ -7,7 +7,7 @@ using UnityEngine;
 public class Character : MonoBehaviour
 {
 
-    #region Time assosciated with each mouth string
+    #region Time associated with each mouth string
 
     /// <summary>
     /// These are the durations written to thePlayer.SwitchMouthTime for each mouth animation in

@@ -63,11 +63,11 @@ public class NinjaSceneManagement : MonoBehaviour
         {
             // A saved language choice wins. The system language is used only when neither English
             // nor French is stored.
-            SelectedLanguage.Language lange = selectedLanguage.CheckLanguage();
-            if(lange == SelectedLanguage.Language.English)
+            SelectedLanguage.Language savedLanguage = selectedLanguage.CheckLanguage();
+            if(savedLanguage == SelectedLanguage.Language.English)
             {
                 LoadScene(eScenes.loadScene_English);
-            } else if (lange == SelectedLanguage.Language.French)
+            } else if (savedLanguage == SelectedLanguage.Language.French)
             {
                 LoadScene(eScenes.loadScene_French);
             } else

@@ -1374,7 +1374,7 @@ public class NinjasUI : MonoBehaviour {
 
 	// method that is called when a word list pack button is pressed
 	public void BuyWordListButton(string itemId, int coinCost, Sprite itemSprite, string itemName, WordListButton button) {
-		Debug.Log("NinjasUI:: Buy Upgrade Button Pressed!");
+		Debug.Log("NinjasUI:: Buy Word List Button Pressed!");
 		purchaseSelection.Type = PurchaseSelection.PurchaseType.wordList;
 		purchaseSelection.WordButtonType = button;
 		purchaseSelection.ItemId = itemId;

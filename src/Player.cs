@@ -194,7 +194,7 @@ public class Player : MonoBehaviour
                     {
                         playerBodyAnim.SetBool(CharacterManager.BodyAnims.GameStarted.ToString(), false);
                     }
-                    // Check the Ninja Unlock Panel so the player doesn't idle while it is open
+                    // Check the ninja game panel so the player doesn't idle while it is open
                     if(!ninjasUI.NinjaPanelActive()) {
                         idleTime -= Time.deltaTime;
                         if (idleTime < 0)
