@@ -803,7 +803,7 @@ public class FightGameMode : MonoBehaviour {
 			for(int i = UnityEngine.Random.Range(1,7); i > 0; --i)
 			{
 				++coinsSpawned;
-				ManagerBase<PickupManager>.GetInstance().Spawn(Pickupable.PickupType.Coin, this.player.transform.position, "CreatedInNinja");
+				ManagerBase<PickupManager>.GetInstance().Spawn(Pickupable.PickupType.Coin, this.player.transform.position, "CreatedInNinjas");
 			}
 		}
 	}

@@ -956,7 +956,7 @@ public class NinjasScriptDEPRECATED : GenericGameMode
             {
                 coinsSpawned++;
                 ManagerBase<PickupManager>.GetInstance().Spawn(Pickupable.PickupType.Coin,
-                    p_vPos, "CreatedInNinja");
+                    p_vPos, "CreatedInNinjas");
             }
         }
     }

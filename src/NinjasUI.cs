@@ -50,7 +50,7 @@ public class NinjasUI : MonoBehaviour {
     public GameObject musicCrossToggle;
     public GameObject sfxCrossToggle;
 
-    // audio source struct
+    // audio sources
     [SerializeField] private AudioItem GUICanvasAudioItem;
     [SerializeField] private AudioItem UIBtnAudioItem;
     [SerializeField] private AudioItem GameAudioItem;

@@ -103,7 +103,7 @@ public class Pickup : MonoBehaviour
 					// running.
 					pickedUp = true;
 
-					if (upgradeManager.ActiveUpgrade != UpgradesManager.Upgrade.PowerUp4)  //Triple XP
+					if (upgradeManager.ActiveUpgrade != UpgradesManager.Upgrade.PowerUp4)  //Double XP
 						xpManager.AddPickupXp(5);
 					else
 						xpManager.AddPickupXp(10);

@@ -205,11 +205,11 @@ public class WordManager : ManagerBase<WordManager>
     {
         // Words are sorted by length, so a higher time ratio aims at longer words. Example: with
         // 80 words and a ratio of 0.5, the target is 40 and the half range is 10, so the pick
-        // falls in indexes 30 to 39.
+        // falls in indexes 30 to 49.
         int targetIndex = (int)(ninjaWords.Count * p_fTimeRatio);
         int halfRange = ninjaWords.Count / 8;
         // These clamps keep the window inside the list. Example: with 80 words and a ratio of 1.0,
-        // the target of 80 becomes 70 and picks fall in 60 to 69.
+        // the target of 80 becomes 70 and picks fall in 60 to 79.
         if ((targetIndex + halfRange) > ninjaWords.Count) targetIndex = ninjaWords.Count - halfRange;
         if (targetIndex < halfRange) targetIndex = halfRange;
 
