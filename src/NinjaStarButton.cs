@@ -45,9 +45,7 @@ public class NinjaStarButton : MonoBehaviour
 		get { return ID; }
 		set {
 			ID = value; 
-			// This compares against the literal "double", while the other methods compare against
-			// ninjaStarsIDs[0].
-			if (ID == "double") {
+			if (ID == NinjaStarManager.ninjaStarsIDs[0]) {
 				multiplier.enabled = true;
 
 			} else {
