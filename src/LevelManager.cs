@@ -77,7 +77,6 @@ public class LevelManager : MonoBehaviour {
     }
 
     public bool CheckXPLevel() {
-        index = GetLevelIndex(); 
         int xpToNextLevel = GetXPtoNextLevel();
 
         // True only when the player's XP has reached the requirement and the level is below
